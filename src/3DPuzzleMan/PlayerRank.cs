@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PlayerRank{
+	
+	public string[] rankName;
+	public int expNeed;
+	
+	public PlayerRank (){
+	}
+}

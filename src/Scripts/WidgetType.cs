@@ -1,0 +1,14 @@
+using UnityEngine;
+
+[System.Serializable]
+public enum WidgetType {
+	OneButton,
+	TwoButtons,
+	ThreeButtons,
+	AutoSlider,
+	AssHole,
+	LongText,
+	ManualSlider,
+	OneLineInput,
+	SimpleTexture
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class spt_firework : MonoBehaviour
+{
+	
+	
+	public void Update () 
+	{
+		
+	}
+}

@@ -1,0 +1,129 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class spt_shell : MonoBehaviour
+	{
+	public int rot;
+	public float vspeed;
+	public float hspeed;
+	public float deadtime;
+	public float floor;
+	public float backboder;
+	public float frontboder;
+	public int bounce;
+	public bool needupdate;
+	public Vector2[] picoffset;
+	
+	public virtual void Start ()
+		{
+	
+		}
+
+	public virtual void Update ()
+		{
+		if (needupdate) {
+		
+			float a = transform.localEulerAngles.z + rot * Time.deltaTime;
+			Vector3 aa = transform.localEulerAngles;
+			float aaa;
+			aa.z = aaa = a;
+			Vector3 aaaa;
+			transform.localEulerAngles = aaaa = aa;
+		
+			float b = transform.position.x + vspeed * Time.deltaTime;
+			Vector3 bb = transform.position;
+			float bbb;
+			bb.x = bbb = b;
+			Vector3 bbbb;
+			transform.position = bbbb = bb;
+		
+			float c = transform.position.y + hspeed * Time.deltaTime;
+			Vector3 cc = transform.position;
+			float ccc;
+			cc.y = ccc = c;
+			Vector3 cccc;
+			transform.position = cccc = cc;
+		
+			hspeed = hspeed - 20 * Time.deltaTime;
+		
+		
+			if (vspeed < 0) {
+				if (transform.position.x < backboder) {
+					vspeed = 0;
+					bounce = 0;
+				}
+			} else {
+				if (transform.position.x > frontboder) {
+					vspeed = 0;
+					bounce = 0;
+				}
+			}
+		
+			if (hspeed < 0 && transform.position.y <= floor) {
+			
+				if (bounce > 0) {
+					spt_test_main.SoundPlay (11,transform.position);
+					float d = floor;
+					Vector3 dd = transform.position;
+					float ddd;
+					dd.y = ddd = d;
+					Vector3 dddd;
+					transform.position = dddd = dd;
+					hspeed = -0.5f * hspeed;
+					bounce = bounce - 1;
+				} else {
+					spt_test_main.SoundPlay (11,transform.position);
+					float d = floor;
+					Vector3 dd = transform.position;
+					float ddd;
+					dd.y = ddd = d;
+					Vector3 dddd;
+					transform.position = dddd = dd;
+					rot = 0;
+					vspeed = 0;
+					hspeed = 0;
+					needupdate = false;
+				}
+			}	
+		
+		
+		}
+	
+		deadtime -= Time.deltaTime;
+		if (deadtime < 0)
+			gameObject.SetActiveRecursively (false);
+		}
+
+	public virtual void reset (float dir)
+		{
+		rot = UnityEngine.Random.Range (-2000, 2000);
+		vspeed = UnityEngine.Random.Range (-0.5f, 0.5f) - dir * 1.5f;
+		hspeed = 3.5f;
+		deadtime = 2.5f;
+		bounce = 4;
+		needupdate = true;
+	
+		float w = UnityEngine.Random.Range (0, 0.15f);
+		floor = GameObject.Find ("housefloor").transform.position.y + w;
+		float t = transform.position.z + w * 4;
+		Vector3 tt = transform.position;
+		float ttt;
+		tt.z = ttt = t;
+		Vector3 tttt;
+		transform.position = tttt = tt;
+	
+		backboder = GameObject.Find ("shellbackboder").transform.position.x;
+		frontboder = GameObject.Find ("shellfrontboder").transform.position.x;
+	
+		}
+
+	public virtual void changeshell (int shellnum)
+		{
+		renderer.material.SetTextureOffset ("_MainTex", picoffset [shellnum]);
+		}
+
+	public virtual void Main ()
+		{
+		}
+	}
