@@ -73,7 +73,7 @@ public class spt_picmanager : MonoBehaviour
         if (next.HitTest(touchPoint) && touchPhase == TouchPhase.Began)
         {
             infoIndex++;
-            if (infoIndex < ((Array)infos).Length)
+            if (infoIndex < ((System.Array)infos).Length)
             {
                 infos[infoIndex - 1].SetActiveRecursively(false);
                 infos[infoIndex].SetActiveRecursively(true);

@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// Each test starts with a clean engine, every scene registered, and its own empty prefs file.
+public abstract class GameTest : IDisposable
+{
+	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+
+	protected GameTest()
+	{
+		PlayerPrefs.path = prefs;
+		Host.Boot();
+		Debug.lines.Clear();
+	}
+
+	public void Dispose()
+	{
+		Time.timeScale = 1;
+		if (File.Exists(prefs)) File.Delete(prefs);
+	}
+
+	/// Quits and starts again on the same prefs file, as a player restarting the game.
+	protected static void Restart()
+	{
+		PlayerPrefs.Save();
+		Host.Boot();
+	}
+
+	protected static T Find<T>(string name) where T : Component
+	{
+		GameObject g = GameObject.Find(name);
+		Assert.True(g, name + " is not in the scene");
+		return g.GetComponent<T>();
+	}
+}
