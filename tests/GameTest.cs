@@ -13,6 +13,9 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		PlayerPrefs.path = prefs;
+		// The scripts' static fields start as in a new process.
+		foreach (Type t in typeof(Data).Assembly.GetTypes())
+			if (t.TypeInitializer != null && !t.IsGenericTypeDefinition) t.TypeInitializer.Invoke(null, null);
 		Host.Boot();
 		Debug.lines.Clear();
 	}
