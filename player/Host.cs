@@ -76,14 +76,21 @@ public static class Host
 
 	public static void Type(string text) { Input.inputString = text; Engine.Step(); }
 
-	/// What the screen shows, as text: the active GUI texts, labels, and GUI textures with their texture.
+	/// What the screen shows, as text: the active GUI texts, labels, and GUI textures with their texture
+	/// (GUI elements only while some of them is on the screen, as panels slide in and out).
 	public static List<string> Look()
 	{
 		List<string> lines = new List<string>();
-		foreach (GUIText t in Engine.FindAll<GUIText>()) if (t.enabled) lines.Add("text  " + t.name + ": " + t.text);
+		foreach (GUIText t in Engine.FindAll<GUIText>()) if (t.enabled && OnScreen(t)) lines.Add("text  " + t.name + ": " + t.text);
 		foreach (UILabel l in Engine.FindAll<UILabel>()) if (l.enabled && !string.IsNullOrEmpty(l.text)) lines.Add("label " + l.name + ": " + l.text);
 		foreach (GUITexture t in Engine.FindAll<GUITexture>())
-			if (t.enabled) lines.Add("image " + t.name + ": " + (t.texture ? t.texture.name : "none") + " alpha " + t.color.a.ToString("0.00"));
+			if (t.enabled && OnScreen(t)) lines.Add("image " + t.name + ": " + (t.texture ? t.texture.name : "none") + " alpha " + t.color.a.ToString("0.00"));
 		return lines;
+	}
+
+	static bool OnScreen(GUIElement e)
+	{
+		Rect r = e.GetScreenRect();
+		return r.x <= Screen.width && r.x + r.width >= 0 && r.y <= Screen.height && r.y + r.height >= 0;
 	}
 }

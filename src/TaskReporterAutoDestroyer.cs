@@ -19,6 +19,6 @@ public class TaskReporterAutoDestroyer : MonoBehaviour
 			yield return new WaitForSeconds (waitTime);
 			tweener.gameObject.SendMessage ("Play",false);
 		}
-		else Destroy (gameObject);
+		else { Destroy (gameObject); TaskManager.TaskReportFinished (); }
 	}
 }

@@ -235,6 +235,7 @@ namespace UnityEngine
 			typeof(Transform).GetField("children", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(t, new List<Transform>());
 			GameObject g = new GameObject(source.name, t);
 			g.m_ActiveSelf = source.m_ActiveSelf;
+			g.layer = source.layer;
 			g.m_Template = true;
 			map[source] = g;
 			map[source.transform] = t;

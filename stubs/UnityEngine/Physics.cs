@@ -71,6 +71,15 @@ namespace UnityEngine
 
 		internal static void Reset() { touching.Clear(); }
 
+		// The project's layer collision matrix: colliders on two ignored layers never meet.
+		static readonly HashSet<int> ignoredLayers = new HashSet<int>();
+		static int LayerKey(int a, int b) { return System.Math.Min(a, b) * 32 + System.Math.Max(a, b); }
+		public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
+		{
+			if (ignore) ignoredLayers.Add(LayerKey(layer1, layer2)); else ignoredLayers.Remove(LayerKey(layer1, layer2));
+		}
+
 		internal static void Step(float dt)
 		{
 			foreach (Rigidbody body in Engine.FindAll<Rigidbody>())
@@ -88,6 +97,7 @@ namespace UnityEngine
 					if (!a || !b || !a.enabled || !b.enabled) continue;
 					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
 					if (ra != null && ra == rb) continue;
+					if (ignoredLayers.Contains(LayerKey(a.gameObject.layer, b.gameObject.layer))) continue;
 					Vector3 amin, amax, bmin, bmax;
 					a.Bounds(out amin, out amax);
 					b.Bounds(out bmin, out bmax);

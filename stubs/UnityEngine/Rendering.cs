@@ -54,11 +54,12 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		Material m_Material;
-		/// Each renderer's own material, as Unity makes one on first use.
+		bool m_Assigned;
+		/// Each renderer's own material, as Unity makes one on first use (a copy of one assigned to it).
 		public Material material
 		{
-			get { if (m_Material == null) m_Material = new Material(); return m_Material; }
-			set { m_Material = value; }
+			get { if (m_Material == null) m_Material = new Material(); else if (m_Assigned) m_Material = m_Material.Copy(); m_Assigned = false; return m_Material; }
+			set { m_Material = value; m_Assigned = true; }
 		}
 		internal override void OnCloned() { if (m_Material != null) m_Material = m_Material.Copy(); }
 	}
@@ -156,7 +157,7 @@ namespace UnityEngine
 		public string name
 		{
 			get { return m_Name; }
-			set { if (owner != null) { owner.states.Remove(m_Name); owner.states[value] = this; } m_Name = value; }
+			set { if (owner != null) { if (m_Name != null) owner.states.Remove(m_Name); owner.states[value] = this; } m_Name = value; }
 		}
 		public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
 		internal AnimationState Copy(Animation to) { AnimationState s = (AnimationState)MemberwiseClone(); s.owner = to; return s; }
