@@ -34,7 +34,11 @@ public static partial class Scenes
 		// The log window, hidden until DisplayTaskLisk; its tween plays it in and out.
 		tm.guiCamara = Obj("TaskLogCamera", root.transform).AddComponent<Camera>();
 		Transform win = Obj("TaskLogWindow", tm.guiCamara.transform).transform;
-		win.gameObject.AddComponent<UITweener>().duration = 0.3f;
+		UITweener winTween = win.gameObject.AddComponent<UITweener>();
+		winTween.duration = 0.3f;
+		winTween.eventReceiver = win.gameObject;
+		winTween.callWhenFinished = "Hide";
+		win.gameObject.AddComponent<NGUIHideThisGroup1>();
 		tm.DisplayArray = tm.HideArray = new GameObject[] { win.gameObject };
 		tm.DisplayYield = tm.HideYield = new float[] { 0.3f };
 		tm.guiTitle = TaskLabel("TaskLogTitle", win);

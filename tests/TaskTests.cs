@@ -104,6 +104,7 @@ public class TaskTests : GameTest
 		Assert.True(Tm.guiCamara.gameObject.active);
 		Host.Wait(0.5f);
 		Assert.False(Tm.guiCamara.gameObject.active);
+		Assert.False(Tm.HideArray[0].activeSelf);
 		Assert.Contains("Player Money : 1000", Debug.lines);
 	}
 
