@@ -363,6 +363,8 @@ namespace UnityEngine
 			Time.BeginFrame(frameStep);
 			gameTime += Time.deltaTime;
 			Application.StepLoads();
+			// as in Unity, a behaviour's Start comes before the physics step of its first frame
+			foreach (MonoBehaviour mb in Behaviours()) if (Live(mb) && !mb.m_Started) { mb.m_Started = true; Invoke(mb, "Start", NoArg, false); }
 			Physics.Step(Time.deltaTime);
 			List<MonoBehaviour> list = Behaviours();
 			foreach (MonoBehaviour mb in list)
