@@ -231,8 +231,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			Transform t = (Transform)source.transform.ShallowCopy();
-			typeof(Transform).GetField("children", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(t, new List<Transform>());
+			Transform t = source.transform.CopyUnder(parent);
 			GameObject g = new GameObject(source.name, t);
 			g.m_ActiveSelf = source.m_ActiveSelf;
 			g.layer = source.layer;
@@ -251,8 +250,6 @@ namespace UnityEngine
 				g.m_Components.Add(cc);
 				map[c] = cc;
 			}
-			typeof(Transform).GetField("m_Parent", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(t, parent);
-			if (parent != null) parent.children.Add(t);
 			foreach (Transform child in source.transform.children) CopyTree(child.gameObject, t, map);
 			return g;
 		}

@@ -30,8 +30,8 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+		Dictionary<string, Color> colors = new Dictionary<string, Color>();
+		Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 		public Texture mainTexture;
 		public Shader shader;
 		public Vector2 mainTextureScale = new Vector2(1, 1);
@@ -44,8 +44,8 @@ namespace UnityEngine
 		internal Material Copy()
 		{
 			Material m = (Material)ShallowCopy();
-			typeof(Material).GetField("colors", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(m, new Dictionary<string, Color>(colors));
-			typeof(Material).GetField("offsets", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(m, new Dictionary<string, Vector2>(offsets));
+			m.colors = new Dictionary<string, Color>(colors);
+			m.offsets = new Dictionary<string, Vector2>(offsets);
 			return m;
 		}
 	}

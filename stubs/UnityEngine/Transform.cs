@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public class Transform : Component, IEnumerable
 	{
-		internal readonly List<Transform> children = new List<Transform>();
+		internal List<Transform> children = new List<Transform>();
 		Transform m_Parent;
 		Vector3 m_LocalPosition;
 		Quaternion m_LocalRotation = Quaternion.identity;
@@ -33,6 +33,15 @@ namespace UnityEngine
 			m_Parent = value;
 			if (value != null) value.children.Add(this);
 			Engine.ParentChanged(gameObject);
+		}
+		/// A copy with no children, under a parent, for Instantiate.
+		internal Transform CopyUnder(Transform parent)
+		{
+			Transform t = (Transform)ShallowCopy();
+			t.children = new List<Transform>();
+			t.m_Parent = parent;
+			if (parent != null) parent.children.Add(t);
+			return t;
 		}
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
