@@ -6,17 +6,21 @@ using UnityEngine;
 
 public static class Host
 {
-	/// Starts the game afresh: a clean engine, every scene registered, the first scene built.
-	public static void Start()
+	/// The NGUI object that the last tap selected.
+	static GameObject selected;
+
+	/// Starts the game afresh: a clean engine, every scene registered, the first scene (or the one named) built.
+	public static void Start(string scene = Scenes.First)
 	{
 		Boot();
-		Engine.LoadFirstScene(Scenes.First);
+		Engine.LoadFirstScene(scene);
 	}
 
 	/// A clean engine with every scene and prefab registered, and nothing loaded.
 	public static void Boot()
 	{
 		Engine.Reset();
+		selected = null;
 		Scenes.RegisterAll();
 	}
 
@@ -34,13 +38,20 @@ public static class Host
 		return new Vector2(r.x + r.width / 2, r.y + r.height / 2);
 	}
 
-	/// A touch at the centre of the named GUI element, or the "OnClick" message for an NGUI button.
+	/// A touch at the centre of the named GUI element, or for an NGUI object, as NGUI's camera does:
+	/// "OnSelect" false to the object selected before and true to this one, then "OnClick".
 	public static bool Tap(string name)
 	{
 		Vector2? p = ScreenPoint(name);
 		if (p.HasValue) { Tap(p.Value.x, p.Value.y); return true; }
 		GameObject g = GameObject.Find(name);
 		if (!g) return false;
+		if (g != selected)
+		{
+			if (selected) selected.SendMessage("OnSelect", false, SendMessageOptions.DontRequireReceiver);
+			selected = g;
+			g.SendMessage("OnSelect", true, SendMessageOptions.DontRequireReceiver);
+		}
 		g.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		Frames(1);
 		return true;
@@ -77,16 +88,19 @@ public static class Host
 	public static void Type(string text) { Input.inputString = text; Engine.Step(); }
 
 	/// What the screen shows, as text: the active GUI texts, labels, and GUI textures with their texture
-	/// (GUI elements only while some of them is on the screen, as panels slide in and out).
+	/// (GUI elements only while some of them is on the screen, as panels slide in and out, and textures
+	/// only with a size, as Zoom pieces shrink to nothing).
 	public static List<string> Look()
 	{
 		List<string> lines = new List<string>();
 		foreach (GUIText t in Engine.FindAll<GUIText>()) if (t.enabled && OnScreen(t)) lines.Add("text  " + t.name + ": " + t.text);
 		foreach (UILabel l in Engine.FindAll<UILabel>()) if (l.enabled && !string.IsNullOrEmpty(l.text)) lines.Add("label " + l.name + ": " + l.text);
 		foreach (GUITexture t in Engine.FindAll<GUITexture>())
-			if (t.enabled && OnScreen(t)) lines.Add("image " + t.name + ": " + (t.texture ? t.texture.name : "none") + " alpha " + t.color.a.ToString("0.00"));
+			if (t.enabled && OnScreen(t) && Sized(t)) lines.Add("image " + t.name + ": " + (t.texture ? t.texture.name : "none") + " alpha " + t.color.a.ToString("0.00"));
 		return lines;
 	}
+
+	static bool Sized(GUIElement e) { Rect r = e.GetScreenRect(); return r.width != 0 && r.height != 0; }
 
 	static bool OnScreen(GUIElement e)
 	{

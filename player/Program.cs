@@ -1,5 +1,6 @@
-// The console player: starts the game from its first scene, then reads one input line at a time
-// (see README) and steps frames of 1/60 s; at the end of input it quits, saving PlayerPrefs.
+// The console player: starts the game from its first scene (or the scene named as its argument), then
+// reads one input line at a time (see README) and steps frames of 1/60 s; at the end of input it quits,
+// saving PlayerPrefs.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -9,7 +10,7 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		Engine.onSceneLoaded = name => Console.WriteLine("[scene] " + name);
-		Host.Start();
+		Host.Start(args.Length > 0 ? args[0] : Scenes.First);
 		Host.Frames(1);
 		string line;
 		while ((line = Console.ReadLine()) != null)
@@ -31,7 +32,6 @@ public static class Program
 					int cut = rest.LastIndexOf(' ');
 					if (cut < 0 || !Host.Hold(rest.Substring(0, cut), float.Parse(rest.Substring(cut + 1), CultureInfo.InvariantCulture))) Console.WriteLine("no such object: " + rest);
 					break;
-				case "key": Host.Key((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); break;
 				case "type": Host.Type(rest); break;
 				case "wait": Host.Wait(float.Parse(rest, CultureInfo.InvariantCulture)); break;
 				case "look": foreach (string l in Host.Look()) Console.WriteLine("  " + l); break;

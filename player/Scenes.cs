@@ -17,6 +17,7 @@ public static partial class Scenes
 		RegisterShop();
 		RegisterBattle();
 		RegisterBattlePlayer();
+		RegisterDemo();
 	}
 
 	/// A new object, under a parent when one is given (local position zero).

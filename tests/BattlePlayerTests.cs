@@ -342,10 +342,11 @@ public class BattlePlayerTests : GameTest
 		Host.Tap("pausebtn");
 		Host.Frames(30);
 		Assert.Equal(0, Time.timeScale);
+		Assert.Contains(Host.Look(), l => l.StartsWith("image pausescreen"));
 		Host.Tap("resumebtn");
 		Assert.Equal(1, Time.timeScale);
 		Host.Frames(40);
-		Assert.Equal(0, ui.resumeGUI.transform.localScale.x);
+		Assert.DoesNotContain(Host.Look(), l => l.StartsWith("image pausescreen") || l.StartsWith("image resumebtn"));
 		Tap(At(z.transform, 0.8f));
 		Host.Frames(20);
 		Host.Tap("pausebtn");

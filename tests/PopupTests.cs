@@ -1,22 +1,23 @@
 using UnityEngine;
 using Xunit;
 
-/// The popup jobs P1-P9, driven by the demo buttons and the popups' own buttons.
+/// The popup jobs P1-P9, driven by the demo scene's buttons and the popups' own buttons.
 public class PopupTests : GameTest
 {
+	public PopupTests() { Host.Start("demo"); }
+
 	static PopupManager Inti()
 	{
 		Click<TestInti>();
-		Host.Frames(2);
+		Host.Frames(1);
 		return PopupManager.singleTon;
 	}
 
-	/// A demo button clicked: "OnClick" to a new object holding it.
+	/// The demo button named as its class tapped.
 	static T Click<T>() where T : MonoBehaviour
 	{
-		T t = new GameObject("demo").AddComponent<T>();
-		t.SendMessage("OnClick");
-		return t;
+		Host.Tap(typeof(T).Name);
+		return Find<T>(typeof(T).Name);
 	}
 
 	static string Text(string name) { return Find<UILabel>(name).text; }
@@ -95,14 +96,18 @@ public class PopupTests : GameTest
 	public void P3_OneLineInputGivesTypedOrDefaultTextOnConfirmAndEmptyOnCancel()
 	{
 		Inti();
-		TestInput t = Click<TestInput>();
+		Click<TestInput>();
+		Host.Type("typed before the input is tapped");
+		Host.Tap("Input");
 		Host.Type("abcdefghijklmn");
 		Assert.Equal("abcdefghij", Text("Text"));
 		Host.Tap("PopupBut2");
-		t.OnClick();
+		Click<TestInput>();
+		Host.Tap("Input");
 		Host.Type("\b");
 		Host.Tap("PopupBut2");
-		t.OnClick();
+		Click<TestInput>();
+		Host.Tap("Input");
 		Host.Type("x");
 		Host.Tap("PopupBut1");
 		PopupManager.CallOneLineInput("t", "left", "OK", "No", 5, false);
@@ -117,14 +122,10 @@ public class PopupTests : GameTest
 	{
 		PopupManager m = Inti();
 		PopupManager.SetSize(2);
-		TestLong t = new GameObject("demo").AddComponent<TestLong>();
-		t.testText = "a long text";
-		t.SendMessage("OnClick");
+		TestLong t = Click<TestLong>();
 		Assert.Equal("傻逼小明", Text("Label"));
-		Assert.Equal("", Text("Text"));
 		Assert.Equal(Vector3.one, m.prefabRoot.localScale);
-		Host.Frames(1);
-		Assert.Equal("a long text", Text("Text"));
+		Assert.Equal(t.testText, Text("Text"));
 		Assert.Equal(0, Find<UILabel>("Text").color.a);
 		Host.Frames(10);
 		Assert.Equal(Color.white, Find<UILabel>("Text").color);
@@ -140,7 +141,7 @@ public class PopupTests : GameTest
 		Time.timeScale = 0;
 		Click<TestAssHole>();
 		Assert.Equal("傻逼小明", Text("Text"));
-		Host.Frames(30);
+		Host.Frames(29);
 		Assert.InRange(Find<Transform>("Spinner").localEulerAngles.z, -180.01f, -178.99f);
 		Time.timeScale = 1;
 		Host.Wait(2.5f);
@@ -159,9 +160,7 @@ public class PopupTests : GameTest
 	public void P6_PictureShowsStretchedOrNotAndATapClosesIt()
 	{
 		Inti();
-		TestTexture t = new GameObject("demo").AddComponent<TestTexture>();
-		t.tex = new Texture2D("pic");
-		t.SendMessage("OnClick");
+		TestTexture t = Click<TestTexture>();
 		UITexture pic = Find<UITexture>("PopupPic");
 		Assert.Same(t.tex, pic.material.mainTexture);
 		Assert.Equal(800 / 0.75f, pic.transform.localScale.x, 2);
@@ -249,11 +248,11 @@ public class PopupTests : GameTest
 		PopupManager m = Inti();
 		Assert.False(PopupManager.IsDisplaying());
 		Assert.Equal(Vector3.one, m.prefabRoot.localScale);
-		PopupManager.SetCallBack(new GameObject("a").AddComponent<TestInput>().gameObject, "Tap");
+		PopupManager.SetCallBack(GameObject.Find("TestInput"), "Tap");
 		PopupManager.CallPopupOneButton("1", "", "A");
 		PopupManager.SetCallBack(null, null);
 		PopupManager.CallPopupOneButton("2", "", "N");
-		PopupManager.SetCallBack(new GameObject("b").AddComponent<TestOneButton>().gameObject, "Tap");
+		PopupManager.SetCallBack(GameObject.Find("TestOneButton"), "Tap");
 		PopupManager.CallPopupOneButton("3", "", "B");
 		GameObject first = GameObject.Find("PopupBut1");
 		first.SendMessage("OnClick");

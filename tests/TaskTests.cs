@@ -1,31 +1,27 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// The task log (T1-T8), driven as the game drives it: Test.cs's demo buttons, NGUI clicks, frames.
+/// The task log (T1-T8), driven as the game drives it: the demo scene's buttons and fields, NGUI clicks, frames.
 public class TaskTests : GameTest
 {
-	public TaskTests() { TaskManager.SetLanguage(0); }
+	public TaskTests() { TaskManager.SetLanguage(0); Host.Start("demo"); }
 
 	static TaskManager Tm { get { return TaskManager.singleTon; } }
 
-	static T Click<T>(Action<T> set = null) where T : MonoBehaviour
-	{
-		T demo = new GameObject(typeof(T).Name).AddComponent<T>();
-		if (set != null) set(demo);
-		demo.SendMessage("OnClick");
-		Host.Frames(1);
-		return demo;
-	}
+	static void Inti() { Host.Tap("TaskIntiTest"); }
 
-	static void Inti() { Click<TaskIntiTest>(); }
+	static new void Restart() { GameTest.Restart(); Engine.LoadFirstScene("demo"); }
 
-	static UILabel Text(string s) { UILabel l = new GameObject("Field").AddComponent<UILabel>(); l.text = s; return l; }
-
+	/// The demo's four fields tapped and typed over, then its report button.
 	static void Report(string key, string sub, string amount, int level)
 	{
-		Click<TaskReportTest>(r => { r.mainKey = Text(key); r.subKey = Text(sub); r.amount = Text(amount); r.curLevel = Text("" + level); });
+		foreach (string[] f in new[] { new[] { "mainKey", key }, new[] { "subKey", sub }, new[] { "amount", amount }, new[] { "curLevel", "" + level } })
+		{
+			Host.Tap(f[0]);
+			Host.Type(new string('\b', 9) + f[1]);
+		}
+		Host.Tap("TaskReportTest");
 	}
 
 	static string[] Progress() { return new[] { Tm.GetTaskProgress(0), Tm.GetTaskProgress(1), Tm.GetTaskProgress(2) }; }
@@ -92,7 +88,7 @@ public class TaskTests : GameTest
 	{
 		Inti();
 		Report("kill", "", "4", 1);
-		Click<TaskDisplayTest>();
+		Host.Tap("TaskDisplayTest");
 		Assert.True(Tm.guiCamara.gameObject.active);
 		Assert.Equal(new[] { "Task Log", "Close", "Private ( 0/2 )", "1000" }, new[] { Tm.guiTitle.text, Tm.guiClose.text, Tm.guiRankText.text, Tm.guiMoney.text });
 		Assert.Equal(0f, Tm.guiRankBar.sliderValue);
@@ -113,7 +109,7 @@ public class TaskTests : GameTest
 	{
 		Inti();
 		Report("kill", "", "10", 1);
-		Click<TaskDisplayTest>();
+		Host.Tap("TaskDisplayTest");
 		Host.Wait(0.5f);
 		TaskItemSet item = Tm.guiItems[0];
 		Assert.Equal("wancheng", item.myCompleteBut.spriteName);
@@ -133,7 +129,7 @@ public class TaskTests : GameTest
 		Assert.Equal("1100", Tm.guiMoney.text);
 
 		Report("money", "", "500", 1);
-		Click<TaskDisplayTest>();
+		Host.Tap("TaskDisplayTest");
 		Host.Wait(0.5f);
 		Tap(Button(0));
 		Host.Wait(1f);
@@ -148,7 +144,7 @@ public class TaskTests : GameTest
 	{
 		Inti();
 		Report("kill", "", "3", 1);
-		Click<TaskSaveTest>();
+		Host.Tap("TaskSaveTest");
 		Assert.Equal("0<int>1<int>2", PlayerPrefs.GetString("taskSystem_curTaskID"));
 		Assert.Equal("3<float>0<float>0", PlayerPrefs.GetString("taskSystem_curTaskProgress"));
 
@@ -167,12 +163,12 @@ public class TaskTests : GameTest
 
 		Restart();
 		Inti();
-		Click<TaskDisplayTest>();
+		Host.Tap("TaskDisplayTest");
 		Assert.Equal("Sergeant ( 1/4 )", Tm.guiRankText.text);
 		Assert.Equal(new[] { "( 0/500 )", "( 1/3 )", "( Max 2.5/2.5 )" }, Progress());
 		Assert.EndsWith("|Complete", Items()[2]);
 
-		Click<DeleteAllTest>();
+		Host.Tap("DeleteAllTest");
 		Restart();
 		Inti();
 		Assert.Equal(new[] { "( 0/10 )", "( 0/3 )", "( Max 0.0/2.5 )" }, Progress());
@@ -198,16 +194,16 @@ public class TaskTests : GameTest
 	public void T6_SetLanguageSwitchesEveryTextAndFallsBackToTheFirst()
 	{
 		Inti();
-		Click<TaskSetLangTest>(d => d.lang = 1);
+		Host.Tap("TaskSetLangTest1");
 		Report("survive", "", "3", 1);
 		Assert.Equal("任务 [ffff00]\"Survivor\"[-] 完成", Banner().myText.text);
-		Click<TaskDisplayTest>();
+		Host.Tap("TaskDisplayTest");
 		Assert.Equal(new[] { "任务列表", "关闭", "列兵 ( 0/2 )" }, new[] { Tm.guiTitle.text, Tm.guiClose.text, Tm.guiRankText.text });
 		Assert.Equal("杀手 杀死10个僵尸 ( 0/10 )|尚未完成", Items()[0]);
 		Assert.Equal("Survivor 一天内坚持2.5分钟 ( 最高 2.5/2.5 )|任务完成", Items()[2]);
 		Host.Wait(0.5f);
-		Click<TaskSetLangTest>();
-		Click<TaskDisplayTest>();
+		Host.Tap("TaskSetLangTest0");
+		Host.Tap("TaskDisplayTest");
 		Assert.Equal(new[] { "Task Log", "Close", "Private ( 0/2 )" }, new[] { Tm.guiTitle.text, Tm.guiClose.text, Tm.guiRankText.text });
 		Assert.Equal("Survivor Hold out 2.5 minutes in a day ( Max 2.5/2.5 )|Complete", Items()[2]);
 	}
