@@ -1,6 +1,7 @@
 // Stand-ins for the phone plugins: AdMob (banners: none is shown), Tapjoy (offer wall: none is
 // shown, nothing earned) and Google in-app billing. Billing answers every purchase unpaid ("fail");
-// only a test's own call to AnswerPaidForTest makes the next answer the product id.
+// only a test's own call to AnswerPaidForTest makes the next answer the product id. The engine's
+// reset clears what they count and the paid answer.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,9 +10,8 @@ public enum AdMobAdPlacement { TopLeft, TopCenter, TopRight, Centered, BottomLef
 
 public static class AdMobAndroid
 {
-	public static string publisherId;
 	public static bool bannerShown;
-	public static void init(string publisherId) { AdMobAndroid.publisherId = publisherId; }
+	public static void init(string publisherId) { }
 	public static void createBanner(AdMobAndroidAd type, AdMobAdPlacement placement) { bannerShown = true; }
 	public static void destroyBanner() { bannerShown = false; }
 }
@@ -31,17 +31,16 @@ public static class GoogleIABEventListener
 
 public static class GoogleIAB
 {
-	public static string publicKey;
-	public static string[] inventory;
 	/// Every product asked for.
 	public static readonly List<string> purchases = new List<string>();
 	static bool paidForTest;
 
-	public static void init(string publicKey) { GoogleIAB.publicKey = publicKey; }
-	public static void queryInventory(string[] skus) { inventory = skus; }
+	public static void init(string publicKey) { }
+	public static void queryInventory(string[] skus) { }
 
 	/// For a test's own use: the next purchase answers paid.
 	public static void AnswerPaidForTest() { paidForTest = true; }
+	internal static void Reset() { purchases.Clear(); paidForTest = false; }
 
 	/// The purchase dialog takes the focus, then the answer goes to the receiver.
 	public static void purchaseProduct(string sku)

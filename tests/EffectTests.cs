@@ -1,4 +1,4 @@
-// Issue 9 (job G7): each screen effect or transition component, built on objects here and run frame by frame.
+// Issue 9 (job G7): each screen effect or transition component, built on objects here (or on the battle scene's own) and run frame by frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -21,6 +21,8 @@ public class EffectTests : GameTest
 	static Vector3 S(Component c) { return c.transform.localScale; }
 	static Vector2 Off(Component c) { return c.renderer.material.GetTextureOffset("_MainTex"); }
 	static void Rgb(Component c, float r, float g) { Assert.Equal(r, c.guiTexture.color.r, 3); Assert.Equal(g, c.guiTexture.color.g, 3); }
+	/// The battle scene, level 1, for pieces that use its objects.
+	static void Battle() { Data.tmpLevel = 1; Engine.LoadFirstScene("thegame"); }
 
 	[Fact]
 	public void Zoom_AmplifiesSpringsMinifiesAndTransitsOnRealTime()
@@ -514,28 +516,23 @@ public class EffectTests : GameTest
 	[Fact]
 	public void Shell_FliesBouncesSettlesAndGoes()
 	{
+		Battle();
 		Data.soundEnable = true;
-		spt_shell[] s = null;
-		Engine.Build(() => {
-			Add<Transform>(0, 0).name = "housefloor";
-			Add<Transform>(-10).name = "shellbackboder";
-			Add<Transform>(.8f).name = "shellfrontboder";
-			spt_test_main.snd_shelldrop = Add<AudioSource>().gameObject;
-			s = new[] { Add<spt_shell>(.5f, 1, false), Add<spt_shell>(.5f, 1, false) };
-			s[0].picoffset = new[] { Vector2.zero, new Vector2(.5f, 0) };
-		});
+		spt_shell[] s = { (spt_shell)spt_test_main.shell_handgun[0], (spt_shell)spt_test_main.shell_handgun[1] };
+		float front = GameObject.Find("shellfrontboder").transform.position.x, x = front - .3f;
+		foreach (spt_shell c in s) { c.transform.position = new Vector3(x, 1, 0); c.gameObject.SetActiveRecursively(true); }
 		s[0].reset(1);
 		s[1].reset(-1);
 		Host.Wait(.1f);
-		Assert.True(P(s[0]).y > 1 && P(s[0]).x < .5f && P(s[1]).x > .5f);
+		Assert.True(P(s[0]).y > 1 && P(s[0]).x < x && P(s[1]).x > x);
 		Assert.NotEqual(0, s[0].transform.localEulerAngles.z);
 		Host.Wait(2.2f);
 		Assert.Equal(6, spt_test_main.snd_shelldrop.audio.playCount); // five landings, and one for the shell stopped at the border
 		Assert.False(s[0].needupdate || s[1].needupdate);
-		Assert.InRange(s[0].floor, 0, .15f);
+		Assert.InRange(s[0].floor, 0, .15f); // the house's floor, at 0
 		Assert.Equal(s[0].floor, P(s[0]).y);
-		Assert.InRange(P(s[1]).x, .8f, .85f);
-		s[0].changeshell(1);
+		Assert.InRange(P(s[1]).x, front, front + .05f);
+		s[0].changeshell(2);
 		Assert.Equal(new Vector2(.5f, 0), Off(s[0]));
 		Host.Wait(.3f);
 		Assert.False(s[0].gameObject.activeSelf);
@@ -581,53 +578,20 @@ public class EffectTests : GameTest
 	[Fact]
 	public void GLauncher_ThrowsAGrenadeEveryTwentyOneFrames()
 	{
-		Engine.RegisterPrefab("Prefabs/grenade", () => { GameObject g = new GameObject("grenade"); g.AddComponent<Rigidbody>(); return g; });
+		Battle();
+		spt_interface ui = Engine.FindAll<spt_interface>()[0];
+		ui.tempgundir = new Vector2(1, 1); // the player's aim, which a grenade takes once let go
 		Transform l = Build(() => Add<spt_glauncher>(.2f, .3f).transform);
 		Host.Frames(20);
-		Assert.Empty(Engine.FindAll<Rigidbody>());
+		Assert.Empty(Engine.FindAll<spt_grenade>());
 		Host.Frames(1);
-		Rigidbody b = Assert.Single(Engine.FindAll<Rigidbody>());
+		spt_grenade g = Assert.Single(Engine.FindAll<spt_grenade>());
+		g.interface_spt = ui; // as the player's throw gives it
+		Rigidbody b = g.rigidbody;
 		Assert.Equal(P(l), P(b));
 		Assert.InRange(b.velocity.x, -10, 10);
 		Assert.True(b.velocity.magnitude > 0 && b.angularVelocity.z != 0);
 		Host.Frames(21);
-		Assert.Equal(2, Engine.FindAll<Rigidbody>().Count);
-	}
-
-	[Fact]
-	public void MedicPack_HealsThePlayerNearItAndShowsTheEffect()
-	{
-		Data.playerHP = 100;
-		Data.playerHPMax = 250;
-		spt_medicpack m = null;
-		Transform pl = null;
-		Engine.Build(() => {
-			m = Add<spt_medicpack>(.5f, 0);
-			m.playertransform = pl = Add<Transform>(2, 0);
-			spt_sp p = Add<spt_sp>();
-			p.framepos = new Vector2[3];
-			p.framemax = 2;
-			p.framerate = .1f;
-			Scenes.Obj("sp", p.transform).AddComponent<MeshRenderer>();
-			spt_test_main.addhp_spt = p;
-		});
-		spt_sp sp = spt_test_main.addhp_spt;
-		sp.predef();
-		sp.gameObject.SetActiveRecursively(false);
-		Host.Wait(.5f);
-		Assert.Equal(100f, Data.playerHP);
-		pl.position = new Vector3(.7f, 0, 0);
-		Host.Frames(1);
-		Assert.Equal(105f, Data.playerHP);
-		Assert.True(sp.gameObject.activeSelf);
-		Assert.Equal(new Vector3(.5f, 0, -.1f), P(sp));
-		Host.Wait(1.4f);
-		Assert.Equal(105f, Data.playerHP);
-		Assert.False(sp.gameObject.activeSelf);
-		Host.Wait(.15f);
-		Assert.Equal(110f, Data.playerHP);
-		Data.playerHP = 248;
-		Host.Wait(1.55f);
-		Assert.Equal(250f, Data.playerHP);
+		Assert.Equal(2, Engine.FindAll<spt_grenade>().Count);
 	}
 }

@@ -17,7 +17,6 @@ public class ShopTests : GameTest, IDisposable
 	{
 		Data.isFullVersion = false;
 		spt_upgrade.pageIndex = 0;
-		GoogleIAB.purchases.Clear();
 		Host.Start();
 		Host.Frames(2);
 		if (before != null) before();
@@ -243,9 +242,8 @@ public class ShopTests : GameTest, IDisposable
 		Assert.Equal(0, spt_upgrade.optionIndex);
 		Assert.Null(GameObject.Find("gift0"));
 
-		int offers = TapjoyPlugin.offersShown;
 		Tap("offers");
-		Assert.Equal(offers + 1, TapjoyPlugin.offersShown);
+		Assert.Equal(1, TapjoyPlugin.offersShown);
 		NoErrors();
 		Host.Tap("back");
 		Assert.Equal("mainmenu", Engine.loadedLevelName);

@@ -200,9 +200,8 @@ public class StartTests : GameTest
 			Host.Start();
 			Application.platform = RuntimePlatform.WindowsPlayer;
 			Host.Wait(4.5f);
-			int offers = TapjoyPlugin.offersShown;
 			Host.Tap("lmBtn");
-			Assert.Equal(offers + 1, TapjoyPlugin.offersShown);
+			Assert.Equal(1, TapjoyPlugin.offersShown);
 			Assert.True(GameObject.Find("tapwenzi"));
 			Host.Tap("tapwenzi");
 			Assert.False(GameObject.Find("tapwenzi"));

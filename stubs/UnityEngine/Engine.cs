@@ -53,7 +53,7 @@ namespace UnityEngine
 			return prefab;
 		}
 
-		/// Forgets every object, time, input and pending work; the scene and prefab tables stay.
+		/// Forgets every object, time, input, pending work and the plugins' counts; the scene and prefab tables stay.
 		public static void Reset()
 		{
 			foreach (GameObject g in objects) { g.m_Destroyed = true; foreach (Component c in g.m_Components) c.m_Destroyed = true; }
@@ -72,6 +72,9 @@ namespace UnityEngine
 			Application.Reset();
 			Random.rng = new System.Random(1);
 			Physics.Reset();
+			AdMobAndroid.bannerShown = false;
+			TapjoyPlugin.offersShown = 0;
+			GoogleIAB.Reset();
 			PlayerPrefs.Load();
 		}
 
@@ -116,7 +119,7 @@ namespace UnityEngine
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb == null || buildingScene || mb.m_Awoken || mb.m_Destroyed || !c.gameObject.activeInHierarchy) return;
 			mb.m_Awoken = true;
-			Invoke(mb, "Awake", NoArg, false);
+			Invoke(mb, "Awake", NoArg);
 		}
 
 		// ---- messages ----
@@ -130,16 +133,12 @@ namespace UnityEngine
 		}
 
 		/// Calls a method by name (public or not); an IEnumerator result is started as a coroutine.
-		internal static bool Invoke(MonoBehaviour mb, string name, object arg, bool message)
+		internal static bool Invoke(MonoBehaviour mb, string name, object arg)
 		{
 			MethodInfo m = arg != NoArg ? FindMethod(mb.GetType(), name, true) : null;
 			object[] args = null;
 			if (m != null) args = new object[] { arg };
-			else
-			{
-				m = FindMethod(mb.GetType(), name, false);
-				if (m == null && message && arg == NoArg) { m = FindMethod(mb.GetType(), name, true); if (m != null) args = new object[] { null }; }
-			}
+			else m = FindMethod(mb.GetType(), name, false);
 			if (m == null) return false;
 			object result;
 			try { result = m.Invoke(mb, args); }
@@ -323,7 +322,7 @@ namespace UnityEngine
 				foreach (GameObject g in objects.ToArray())
 					if (g.m_Kept && g.activeInHierarchy)
 						foreach (Component c in g.m_Components.ToArray())
-							if (c is MonoBehaviour && !c.m_Destroyed) Invoke((MonoBehaviour)c, "OnLevelWasLoaded", 0, false);
+							if (c is MonoBehaviour && !c.m_Destroyed) Invoke((MonoBehaviour)c, "OnLevelWasLoaded", 0);
 		}
 
 		/// Builds objects as a scene is loaded: every object's Awake comes after all are built and wired.
@@ -361,17 +360,17 @@ namespace UnityEngine
 			gameTime += Time.deltaTime;
 			Application.StepLoads();
 			// as in Unity, a behaviour's Start comes before the physics step of its first frame
-			foreach (MonoBehaviour mb in Behaviours()) if (Live(mb) && !mb.m_Started) { mb.m_Started = true; Invoke(mb, "Start", NoArg, false); }
+			foreach (MonoBehaviour mb in Behaviours()) if (Live(mb) && !mb.m_Started) { mb.m_Started = true; Invoke(mb, "Start", NoArg); }
 			Physics.Step(Time.deltaTime);
 			List<MonoBehaviour> list = Behaviours();
 			foreach (MonoBehaviour mb in list)
 			{
 				if (!Live(mb)) continue;
-				if (!mb.m_Started) { mb.m_Started = true; Invoke(mb, "Start", NoArg, false); }
-				if (Live(mb)) Invoke(mb, "Update", NoArg, false);
+				if (!mb.m_Started) { mb.m_Started = true; Invoke(mb, "Start", NoArg); }
+				if (Live(mb)) Invoke(mb, "Update", NoArg);
 			}
 			foreach (MonoBehaviour mb in Behaviours()) RunCoroutines(mb);
-			foreach (MonoBehaviour mb in Behaviours()) if (Live(mb) && mb.m_Started) Invoke(mb, "LateUpdate", NoArg, false);
+			foreach (MonoBehaviour mb in Behaviours()) if (Live(mb) && mb.m_Started) Invoke(mb, "LateUpdate", NoArg);
 			Animation.StepAll(Time.deltaTime);
 			Input.EndFrame();
 			EndOfFrame();
@@ -395,7 +394,7 @@ namespace UnityEngine
 		/// Sends OnApplicationPause/OnApplicationFocus to every active object, as the device does.
 		public static void SendToAll(string message, object arg)
 		{
-			foreach (MonoBehaviour mb in Behaviours()) Invoke(mb, message, arg, false);
+			foreach (MonoBehaviour mb in Behaviours()) Invoke(mb, message, arg);
 		}
 
 		/// Every active object's components of a type.

@@ -130,7 +130,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
@@ -144,7 +143,7 @@ namespace UnityEngine
 			bool received = false;
 			if (activeInHierarchy)
 				foreach (Component c in m_Components.ToArray())
-					if (c is MonoBehaviour && !c.m_Destroyed && Engine.Invoke((MonoBehaviour)c, methodName, value, true)) received = true;
+					if (c is MonoBehaviour && !c.m_Destroyed && Engine.Invoke((MonoBehaviour)c, methodName, value)) received = true;
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
@@ -160,7 +159,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return m_GameObject.renderer; } }
 		public AudioSource audio { get { return m_GameObject.audio; } }
 		public GUITexture guiTexture { get { return m_GameObject.guiTexture; } }
-		public GUIText guiText { get { return m_GameObject.guiText; } }
 		public Animation animation { get { return m_GameObject.animation; } }
 		public Rigidbody rigidbody { get { return m_GameObject.rigidbody; } }
 		public Collider collider { get { return m_GameObject.collider; } }

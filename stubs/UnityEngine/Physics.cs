@@ -48,15 +48,9 @@ namespace UnityEngine
 		public ContactPoint[] contacts;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
-	public struct RaycastHit
-	{
-		public Vector3 point;
-		public Collider collider;
-		public Transform transform { get { return collider.transform; } }
-	}
+	public struct RaycastHit { }
 
 	public static class Physics
 	{

@@ -12,7 +12,6 @@ namespace UnityEngine
 {
 	public class Texture : Object
 	{
-		public int width = 64, height = 64;
 		public Texture() { name = "blank"; }
 		public Texture(string name) { this.name = name; }
 	}
@@ -66,11 +65,7 @@ namespace UnityEngine
 
 	public class MeshRenderer : Renderer { }
 
-	public class Mesh : Object
-	{
-		public Vector2[] uv = new Vector2[0];
-		public Vector3[] vertices = new Vector3[0];
-	}
+	public class Mesh : Object { }
 
 	public class MeshFilter : Component
 	{
@@ -109,7 +104,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5;
 		/// The camera's orthographic view mapped onto the screen.
 		public Vector3 WorldToScreenPoint(Vector3 position)
@@ -121,12 +115,8 @@ namespace UnityEngine
 		}
 	}
 
-	public class AudioClip : Object { public float length; }
-
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public float volume = 1;
 		public bool loop;
 		public bool isPlaying { get; private set; }
 		/// How many times Play was called.
@@ -136,7 +126,6 @@ namespace UnityEngine
 	}
 
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public enum PlayMode { StopSameLayer, StopAll }
 
 	public class AnimationClip : Object
 	{
@@ -159,7 +148,6 @@ namespace UnityEngine
 			get { return m_Name; }
 			set { if (owner != null) { if (m_Name != null) owner.states.Remove(m_Name); owner.states[value] = this; } m_Name = value; }
 		}
-		public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
 		internal AnimationState Copy(Animation to) { AnimationState s = (AnimationState)MemberwiseClone(); s.owner = to; return s; }
 	}
 

@@ -9,7 +9,7 @@ using System.Text;
 namespace UnityEngine
 {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum KeyCode { None, Alpha1, Alpha2, Alpha3, F1, F2, F3, Escape, Space }
+	public enum KeyCode { None, Alpha1, Alpha2, Alpha3, F1, F2, F3 }
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android }
 	public enum ThreadPriority { Low, BelowNormal, Normal, High }
 
@@ -27,7 +27,6 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	public static class Input
@@ -54,7 +53,6 @@ namespace UnityEngine
 			Touch t = new Touch();
 			t.position = position;
 			t.phase = phase;
-			t.fingerId = next.Count;
 			next.Add(t);
 			current = next.ToArray();
 		}
