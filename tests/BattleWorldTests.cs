@@ -192,8 +192,9 @@ public class BattleWorldTests : GameTest
 		Assert.True(spt_test_main.addhp_spt.gameObject.activeSelf);
 		Host.Wait(1);
 		Assert.Equal(105, Data.playerHP);
+		Data.playerHP = Data.playerHPMax - 2;
 		Host.Wait(0.6f);
-		Assert.Equal(110, Data.playerHP);
+		Assert.Equal(Data.playerHPMax, Data.playerHP);
 
 		Transform cam = gm.maincamera.transform;
 		Assert.Equal(player.position.x * 0.5f, cam.position.x, 3);
