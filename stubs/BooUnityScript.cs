@@ -1,6 +1,5 @@
 // Stand-in for the Boo and UnityScript runtimes that converted UnityScript code calls:
 // RuntimeServices (dynamic addition, coercion) and UnityScript's growable Array.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace Boo.Lang.Runtime
@@ -22,16 +21,15 @@ namespace Boo.Lang.Runtime
 
 namespace UnityScript.Lang
 {
-	public class Array : IEnumerable
+	public class Array
 	{
 		readonly List<object> items = new List<object>();
 
 		public int length { get { return items.Count; } }
-		public object this[int index] { get { return items[index]; } set { items[index] = value; } }
+		public object this[int index] { get { return items[index]; } }
 		public int push(object value) { items.Add(value); return items.Count; }
 		public int Push(object value) { return push(value); }
 		public object Shift() { object first = items[0]; items.RemoveAt(0); return first; }
 		public void clear() { items.Clear(); }
-		public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
 	}
 }

@@ -1,7 +1,6 @@
 // Stand-in for Unity 4's rendering, GUI, camera, sound and animation components. They keep what
 // they are given and draw or play nothing; GUI elements lay themselves out on the screen as Unity
 // does, so that hit tests work; animations advance their states' time frame by frame.
-using System.Collections;
 using System.Collections.Generic;
 
 // The social namespaces, which the shop only names in its usings.
@@ -151,11 +150,10 @@ namespace UnityEngine
 		internal AnimationState Copy(Animation to) { AnimationState s = (AnimationState)MemberwiseClone(); s.owner = to; return s; }
 	}
 
-	public class Animation : Behaviour, IEnumerable
+	public class Animation : Behaviour
 	{
 		internal Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public WrapMode wrapMode;
-		public AnimationClip clip;
 		/// How many times each clip was sampled.
 		public int sampleCount;
 
@@ -167,18 +165,14 @@ namespace UnityEngine
 		}
 
 		public AnimationState this[string name] { get { AnimationState s; return states.TryGetValue(name, out s) ? s : null; } }
-		public IEnumerator GetEnumerator() { return new List<AnimationState>(states.Values).GetEnumerator(); }
 		public void AddClip(AnimationClip clip, string newName)
 		{
 			AnimationState s = new AnimationState();
 			s.owner = this;
 			s.name = newName;
 			s.length = clip.length;
-			if (this.clip == null) this.clip = clip;
 		}
-		public bool isPlaying { get { foreach (AnimationState s in states.Values) if (s.enabled) return true; return false; } }
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
-		public bool Play() { return clip != null && Play(FirstName()); }
 		public bool Play(string name)
 		{
 			AnimationState s = this[name];
@@ -189,9 +183,7 @@ namespace UnityEngine
 			return true;
 		}
 		public void CrossFade(string name) { Play(name); }
-		public void Stop() { foreach (AnimationState s in states.Values) { s.enabled = false; s.time = 0; } }
 		public void Sample() { sampleCount++; }
-		string FirstName() { foreach (string n in states.Keys) return n; return null; }
 
 		internal static void StepAll(float dt)
 		{

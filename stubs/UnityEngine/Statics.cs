@@ -18,7 +18,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeScale = 1;
-		public static float time { get { return Engine.gameTime; } }
 		internal static void BeginFrame(float step) { deltaTime = step * timeScale; realtimeSinceStartup += step; }
 		internal static void Reset() { deltaTime = 0; realtimeSinceStartup = 0; timeScale = 1; }
 	}
@@ -101,7 +100,6 @@ namespace UnityEngine
 		public static readonly List<string> openedURLs = new List<string>();
 		static readonly List<AsyncOperation> loading = new List<AsyncOperation>();
 
-		public static string loadedLevelName { get { return Engine.loadedLevelName; } }
 		public static void LoadLevel(string name) { Engine.RequestLoad(name, false); }
 		public static void LoadLevelAdditive(string name) { Engine.RequestLoad(name, true); }
 		public static AsyncOperation LoadLevelAsync(string name)
@@ -136,7 +134,6 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		public static Object Load(string path) { return Engine.LoadPrefab(path); }
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			Object o = Engine.LoadPrefab(path);
@@ -160,12 +157,9 @@ namespace UnityEngine
 		public static string path = "playerprefs.txt";
 
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
-		public static float GetFloat(string key, float defaultValue) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
@@ -178,9 +172,8 @@ namespace UnityEngine
 			StringBuilder sb = new StringBuilder();
 			foreach (KeyValuePair<string, object> kv in values)
 			{
-				string kind = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string text = kv.Value is float ? ((float)kv.Value).ToString("R", System.Globalization.CultureInfo.InvariantCulture) : kv.Value.ToString();
-				sb.Append(kind).Append(' ').Append(B64(kv.Key)).Append(' ').Append(B64(text)).Append('\n');
+				string kind = kv.Value is int ? "i" : "s";
+				sb.Append(kind).Append(' ').Append(B64(kv.Key)).Append(' ').Append(B64(kv.Value.ToString())).Append('\n');
 			}
 			File.WriteAllText(path, sb.ToString());
 		}
@@ -196,7 +189,6 @@ namespace UnityEngine
 				if (p.Length != 3) continue;
 				string key = UnB64(p[1]), text = UnB64(p[2]);
 				if (p[0] == "i") values[key] = int.Parse(text);
-				else if (p[0] == "f") values[key] = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
 				else values[key] = text;
 			}
 		}
