@@ -96,15 +96,14 @@ public static class Host
 		foreach (GUIText t in Engine.FindAll<GUIText>()) if (t.enabled && OnScreen(t)) lines.Add("text  " + t.name + ": " + t.text);
 		foreach (UILabel l in Engine.FindAll<UILabel>()) if (l.enabled && !string.IsNullOrEmpty(l.text)) lines.Add("label " + l.name + ": " + l.text);
 		foreach (GUITexture t in Engine.FindAll<GUITexture>())
-			if (t.enabled && OnScreen(t) && Sized(t)) lines.Add("image " + t.name + ": " + (t.texture ? t.texture.name : "none") + " alpha " + t.color.a.ToString("0.00"));
+			if (t.enabled && OnScreen(t, true)) lines.Add("image " + t.name + ": " + (t.texture ? t.texture.name : "none") + " alpha " + t.color.a.ToString("0.00"));
 		return lines;
 	}
 
-	static bool Sized(GUIElement e) { Rect r = e.GetScreenRect(); return r.width != 0 && r.height != 0; }
-
-	static bool OnScreen(GUIElement e)
+	static bool OnScreen(GUIElement e, bool sized = false)
 	{
 		Rect r = e.GetScreenRect();
+		if (sized && (r.width == 0 || r.height == 0)) return false;
 		return r.x <= Screen.width && r.x + r.width >= 0 && r.y <= Screen.height && r.y + r.height >= 0;
 	}
 }

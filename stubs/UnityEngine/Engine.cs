@@ -208,7 +208,7 @@ namespace UnityEngine
 
 		// ---- instantiate ----
 
-		internal static Object Clone(Object original, Action<Transform> place)
+		internal static Object Clone(Object original)
 		{
 			GameObject source = original is Component ? ((Component)original).gameObject : original as GameObject;
 			if (source == null) { Object o = original.ShallowCopy(); o.name = original.name + "(Clone)"; return o; }
@@ -222,7 +222,6 @@ namespace UnityEngine
 			copy.transform.localPosition = p;
 			copy.transform.localRotation = r;
 			copy.transform.localScale = source.transform.lossyScale;
-			if (place != null) place(copy.transform);
 			foreach (GameObject o in Tree(copy)) { o.m_Template = false; objects.Add(o); }
 			ActivationChanged(copy);
 			return map[original];

@@ -37,7 +37,7 @@ namespace UnityEngine
 			GameObject go = target is Component ? ((Component)target).gameObject : target as GameObject;
 			if (go) go.transform.root.gameObject.m_Kept = true;
 		}
-		public static Object Instantiate(Object original) { return Engine.Clone(original, null); }
+		public static Object Instantiate(Object original) { return Engine.Clone(original); }
 	}
 
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
