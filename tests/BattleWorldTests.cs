@@ -9,13 +9,6 @@ public class BattleWorldTests : GameTest
 {
 	public BattleWorldTests() { Data.LoadData(); }
 
-	static spt_test_main Battle(int level)
-	{
-		Data.tmpLevel = level;
-		Engine.LoadFirstScene("thegame");
-		return Engine.FindAll<spt_test_main>()[0];
-	}
-
 	static List<spt_zombie> Zombies() { return Engine.FindAll<spt_zombie>().FindAll(z => z.needreportdead); }
 
 	static void KillAll() { foreach (spt_zombie z in Zombies()) z.behit(9999, 0, 1); }

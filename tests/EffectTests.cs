@@ -22,8 +22,6 @@ public class EffectTests : GameTest
 	static Vector2 Off(Component c) { return c.renderer.material.GetTextureOffset("_MainTex"); }
 	static void Rgb(Component c, float r, float g) { Assert.Equal(r, c.guiTexture.color.r, 3); Assert.Equal(g, c.guiTexture.color.g, 3); }
 	/// The battle scene, level 1, for pieces that use its objects.
-	static void Battle() { Data.tmpLevel = 1; Engine.LoadFirstScene("thegame"); }
-
 	[Fact]
 	public void Zoom_AmplifiesSpringsMinifiesAndTransitsOnRealTime()
 	{
@@ -516,7 +514,7 @@ public class EffectTests : GameTest
 	[Fact]
 	public void Shell_FliesBouncesSettlesAndGoes()
 	{
-		Battle();
+		Battle(1);
 		Data.soundEnable = true;
 		spt_shell[] s = { (spt_shell)spt_test_main.shell_handgun[0], (spt_shell)spt_test_main.shell_handgun[1] };
 		float front = GameObject.Find("shellfrontboder").transform.position.x, x = front - .3f;
@@ -578,7 +576,7 @@ public class EffectTests : GameTest
 	[Fact]
 	public void GLauncher_ThrowsAGrenadeEveryTwentyOneFrames()
 	{
-		Battle();
+		Battle(1);
 		spt_interface ui = Engine.FindAll<spt_interface>()[0];
 		ui.tempgundir = new Vector2(1, 1); // the player's aim, which a grenade takes once let go
 		Transform l = Build(() => Add<spt_glauncher>(.2f, .3f).transform);

@@ -33,6 +33,14 @@ public abstract class GameTest : IDisposable
 		Host.Boot();
 	}
 
+	/// The battle scene of a level, built at once.
+	protected static spt_test_main Battle(int level)
+	{
+		Data.tmpLevel = level;
+		Engine.LoadFirstScene("thegame");
+		return Engine.FindAll<spt_test_main>()[0];
+	}
+
 	protected static T Find<T>(string name) where T : Component
 	{
 		GameObject g = GameObject.Find(name);
