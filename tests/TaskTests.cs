@@ -19,7 +19,7 @@ public class TaskTests : GameTest
 		foreach (string[] f in new[] { new[] { "mainKey", key }, new[] { "subKey", sub }, new[] { "amount", amount }, new[] { "curLevel", "" + level } })
 		{
 			Host.Tap(f[0]);
-			Host.Type(new string('\b', 9) + f[1]);
+			Host.Type(f[1].Length > 0 ? f[1] : "\b");
 		}
 		Host.Tap("TaskReportTest");
 	}
