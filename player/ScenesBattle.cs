@@ -21,7 +21,7 @@ public static partial class Scenes
 		static readonly int[] EffectFrames = { 4, 4, 5, 5, 6, 4, 4, 6, 8, 8, 5, 3, 4, 4, 8, 3, 3, 3, 3, 3, 3, 6, 5 };
 
 		static readonly string[] SoundNames = { "btn", "changewp", "fire_handgun", "fire_shotgun", "fire_m4", "reloadstart",
-			"reloadfin", "shelldrop", "chainsaw", "explo", "fezombiedead1", "mazombiedead1", "mazombiedead2", "mazombiedead3",
+			"reloadfin", "shelldrop", "chainsaw", "explo", "fezombiedead1", "fezombiedead2", "mazombiedead1", "mazombiedead2", "mazombiedead3",
 			"headshot", "fire_uzi", "victory", "lose", "push", "ding", "pa", "door", "doorcrush" };
 
 		// Zombie kinds 1..13: hp, speed, attack, money, dead sound, flags.

@@ -194,9 +194,9 @@ public class TaskManager : MonoBehaviour
 			if (mainKey != singleTon.curTask[i].myKey) continue;
 			if (singleTon.curTask[i].myMask.Count > 0 && !singleTon.curTask[i].myMask.Contains(subKey)) continue;
 			if (singleTon.curTask[i].imInLevels && (curLevel<singleTon.curTask[i].myMinLevel || curLevel>singleTon.curTask[i].myMaxLevel)) continue;
-			if (!singleTon.curTask[i].imAllowFloat) amount = Mathf.Floor (amount);
-			if (singleTon.curTask[i].imAddable) singleTon.curTaskProgress[i] += amount;
-			else if (singleTon.curTaskProgress[i]<amount) singleTon.curTaskProgress[i] = amount;
+			float taskAmount = singleTon.curTask[i].imAllowFloat ? amount : Mathf.Floor (amount);
+			if (singleTon.curTask[i].imAddable) singleTon.curTaskProgress[i] += taskAmount;
+			else if (singleTon.curTaskProgress[i]<taskAmount) singleTon.curTaskProgress[i] = taskAmount;
 			if (singleTon.curTaskProgress[i]>=singleTon.curTask[i].myGoal)
 			{
 				singleTon.curTaskProgress[i] = singleTon.curTask[i].myGoal;
@@ -370,7 +370,7 @@ public class TaskManager : MonoBehaviour
 	{
 		if (!singleTon) return;
 		singleTon.curReportItemCount --;
-		if (singleTon.curReportItemCount <= 1)
+		if (singleTon.curReportItemCount <= 0)
 		{
 			singleTon.curReportItemCount = 0;
 			singleTon.reportCamera.gameObject.active = false;

@@ -56,6 +56,8 @@ public class BattleWorldTests : GameTest
 		Assert.Equal(1.54f * 0.3f, spt_test_main.globalmoneymulti, 3);
 		Assert.Equal((int)((3 + 9) * 1.1f), m.backenemynum);
 		Assert.Equal(0.3f, m.zombierate, 3);
+		m = Battle(66); // 12 a side, each 15.6 at 1.3: the kills to make are the zombies to come
+		Assert.Equal(m.backenemynum + m.frontenemynum, spt_test_main.needkill);
 	}
 
 	[Fact]

@@ -52,6 +52,12 @@ public class EffectTests : GameTest
 		z[0].Minify(true); // starts again from the end rect
 		Host.Frames(1);
 		Assert.InRange(S(z[0]).x, .9f, .99f);
+		z[1].Amplify(true);
+		for (int i = 0; i < 100 && S(z[1]).x < 1.159f; i++) Host.Frames(1);
+		z[1].Minify(); // while it springs back from beyond the end rect
+		Host.Wait(2);
+		Assert.Equal(4, z[1].zoomState);
+		Assert.Equal(new Vector3(.2f, .2f, 1), S(z[1]));
 		z[1].Transition(new Rect(.1f, .1f, .1f, .1f), new Rect(.7f, .6f, .5f, .4f));
 		Assert.Equal(new Vector3(.1f, .1f, 0), P(z[1]));
 		Host.Wait(1.5f);
@@ -470,7 +476,7 @@ public class EffectTests : GameTest
 		Data.doorHPMax = 100;
 		Data.ammoUpgradeLevel[5] = 2;
 		spt_cloud c = null;
-		spt_solidsp s = null;
+		spt_solidsp s = null, r = null;
 		spt_door d = null;
 		Engine.Build(() => {
 			c = Add<spt_cloud>(0, 0, false);
@@ -479,6 +485,11 @@ public class EffectTests : GameTest
 			s.framepos = f;
 			s.framemax = 3;
 			s.framerate = .05f;
+			r = Add<spt_solidsp>(0, 0, false);
+			r.framepos = f;
+			r.framemin = 1;
+			r.framemax = 2;
+			r.framerate = .05f;
 			d = Add<spt_door>(0, 0, false);
 			d.framepos = f;
 		});
@@ -493,6 +504,7 @@ public class EffectTests : GameTest
 			Host.Frames(1);
 			Assert.Equal(s.framecurtime == 0, Off(s) != last); // a new frame at each tick
 			if (s.framecurtime == 0) { Assert.Contains(Off(s), f); n++; }
+			Assert.Contains(Off(r), new[] { Vector2.zero, f[1], f[2] }); // only its own range once it turns
 		}
 		Assert.InRange(n, 14, 20);
 		Assert.InRange(Off(c).x, 0, .01f); // wrapped past 1

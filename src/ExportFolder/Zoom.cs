@@ -181,6 +181,7 @@ public class Zoom : MonoBehaviour {
 		formerScale = new Vector3(startRect.width,startRect.height,maxScale.z);
 		canMinify = true;
 		canAmplify = false;
+		canSpring = false;
 		zoomState = 2;
 	}
 	
@@ -190,6 +191,7 @@ public class Zoom : MonoBehaviour {
 		formerScale = new Vector3(startRect.width,startRect.height,maxScale.z);
 		canMinify = true;
 		canAmplify = false;
+		canSpring = false;
 		zoomState = 2;
 		if (reset)
 		{
@@ -204,6 +206,7 @@ public class Zoom : MonoBehaviour {
 		formerScale = new Vector3(rec.width,rec.height,maxScale.z);
 		canMinify = true;
 		canAmplify = false;
+		canSpring = false;
 		zoomState = 2;
 	}
 	
@@ -213,6 +216,7 @@ public class Zoom : MonoBehaviour {
 		formerScale = new Vector3(rec.width,rec.height,maxScale.z);
 		canMinify = true;
 		canAmplify = false;
+		canSpring = false;
 		zoomState = 2;
 		if (reset)
 		{

@@ -178,6 +178,7 @@ public class spt_aoe : MonoBehaviour
 			if(zombie_spt.underaoe != myaoenum)
 			{
 				zombie_spt.underaoe = myaoenum;
+				spt_test_main.shots[bttype]++;
 				
 				if(isblade)
 				{
@@ -198,7 +199,6 @@ public class spt_aoe : MonoBehaviour
 					zombie_spt.behit(damage,0,4);
 				}
 			}
-			spt_test_main.shots[bttype]++;
 			
 			break;
 			
@@ -210,6 +210,7 @@ public class spt_aoe : MonoBehaviour
 			if(zombie_spt.underaoe != myaoenum)
 			{
 				zombie_spt.underaoe = myaoenum;
+				spt_test_main.shots[bttype]++;
 				
 				
 				
@@ -224,7 +225,7 @@ public class spt_aoe : MonoBehaviour
 					
 					
 					
-					Vector3 tmppos = new Vector3(Random.Range(-1f,1f), Random.Range(-1f,1f), 0);
+					Vector3 tmppos = new Vector3(targetpos.x + Random.Range(-1f,1f), targetpos.y + Random.Range(-1f,1f), 0);
 					
 					spt_test_main.callsp(5,targetpos,tmppos);
 				}
@@ -233,7 +234,6 @@ public class spt_aoe : MonoBehaviour
 					zombie_spt.behit(damage,0,4);
 				}
 			}
-			spt_test_main.shots[bttype]++;
 			
 			break;
 

@@ -38,7 +38,7 @@ public class spt_dayclear : MonoBehaviour
 			
 		}else if(timecounter > 0.6f && timecounter <= 0.7f)
 		{
-			changescale=changescale+1+20*(timecounter-0.6f);
+			changescale=1+20*(timecounter-0.6f);
 			
 			alpha=0.5f-5*(timecounter-0.6f);
 			

@@ -521,7 +521,7 @@ public class spt_test_main : MonoBehaviour
 		}
 		shell_handgun_using=0;
 		snd_btn=GameObject.Find ("sound_btn");snd_changewp=GameObject.Find ("sound_changewp");snd_fire_handgun=GameObject.Find ("sound_fire_handgun");snd_fire_shotgun=GameObject.Find ("sound_fire_shotgun");snd_fire_m4=GameObject.Find ("sound_fire_m4");snd_reloadstart=GameObject.Find ("sound_reloadstart");snd_reloadfin=GameObject.Find ("sound_reloadfin");snd_shelldrop=GameObject.Find ("sound_shelldrop");snd_chainsaw=GameObject.Find ("sound_chainsaw");snd_explo=GameObject.Find ("sound_explo");
-		snd_fezombiedead1=GameObject.Find ("sound_fezombiedead1");snd_fezombiedead2=GameObject.Find ("sound_fezombiedead1");
+		snd_fezombiedead1=GameObject.Find ("sound_fezombiedead1");snd_fezombiedead2=GameObject.Find ("sound_fezombiedead2");
 		snd_mazombiedead1=GameObject.Find ("sound_mazombiedead1");snd_mazombiedead2=GameObject.Find ("sound_mazombiedead2");snd_mazombiedead3=GameObject.Find ("sound_mazombiedead3");
 		snd_headshot=GameObject.Find ("sound_headshot");snd_fire_uzi=GameObject.Find ("sound_fire_uzi");snd_victory=GameObject.Find("sound_victory");snd_lose=GameObject.Find("sound_lose");
 		snd_push=GameObject.Find ("sound_push");snd_ding=GameObject.Find("sound_ding");snd_pa=GameObject.Find("sound_pa");snd_door=GameObject.Find("sound_door");
@@ -1407,9 +1407,10 @@ public class spt_test_main : MonoBehaviour
 			if (wavetype != 1) needkill+=leveldata_spt.frontnum[wavenum];
 			if (Data.tmpLevel>35)
 			{
+				needkill-=backenemynum+frontenemynum;
 				backenemynum=(int)(backenemynum * (1 + (((Data.tmpLevel-36)/13 + 1)*0.1f)));
 				frontenemynum=(int)(frontenemynum * (1 + (((Data.tmpLevel-36)/13 + 1)*0.1f)));
-				needkill=(int)(needkill * (1 + (((Data.tmpLevel-36)/13 + 1)*0.1f)));
+				needkill+=backenemynum+frontenemynum;
 			}
 		}
 		switch (wavenum)

@@ -38,7 +38,7 @@ public class MoveToAround : MonoBehaviour
 			if (needLoop)
 			{
 				myTF.position += Time.deltaTime * startSpeed * (endPos - startPos);
-				if (myTF.position.x >= endPos.x && myTF.position.y >= endPos.y)
+				if (Vector3.Dot(myTF.position - endPos, endPos - startPos) >= 0)
 				{
 					myTF.position = startPos;
 				}
@@ -49,7 +49,7 @@ public class MoveToAround : MonoBehaviour
 				if (bianDa)
 				{
 					myTF.position += Time.deltaTime * startSpeed * (endPos - startPos);
-					if (myTF.position.x >= endPos.x && myTF.position.y >= endPos.y)
+					if (Vector3.Dot(myTF.position - endPos, endPos - startPos) >= 0)
 	                {
 						if (targetType == 1 && Data.musicEnable)
 							typeSound.audio.Play();
@@ -67,7 +67,7 @@ public class MoveToAround : MonoBehaviour
 				else
 				{
 					myTF.position -= Time.deltaTime * endSpeed * (endPos - startPos);
-					if (myTF.position.x <= startPos.x && myTF.position.y <= startPos.y)
+					if (Vector3.Dot(myTF.position - startPos, endPos - startPos) <= 0)
 	                {
 						myTF.position = startPos;
 						bianDa = true;

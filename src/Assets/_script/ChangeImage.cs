@@ -48,7 +48,7 @@ public class ChangeImage : MonoBehaviour {
 				changePic.AddComponent(typeof(GUITexture));
 				changePic.guiTexture.texture	=	mouseDownImage;
 				changePic.guiTexture.color		=	new Color(mouseDownColor.r, mouseDownColor.g, mouseDownColor.b, 0);
-				changePic.transform.localPosition	=	new Vector3(0, 0, transform.position.z + 0.1f);
+				changePic.transform.localPosition	=	new Vector3(0, 0, 0.1f);
 			} else {
 				changePic.AddComponent(typeof(MeshRenderer));
 				changePic.renderer.material		=	renderer.material;
@@ -56,7 +56,7 @@ public class ChangeImage : MonoBehaviour {
 				changePic.GetComponent<MeshFilter>().mesh	=	gameObject.GetComponent<MeshFilter>().mesh;
 				changePic.renderer.material.mainTexture			=	mouseDownImage;
 				changePic.renderer.material.SetColor("_TintColor", new Color(mouseDownColor.r, mouseDownColor.g, mouseDownColor.b, 0));
-				changePic.transform.localRotation	=	new Quaternion(0, 0, 0, 0);
+				changePic.transform.localRotation	=	Quaternion.identity;
 				changePic.transform.localPosition	=	new Vector3(0, 0, 0.1f);
 			}
 		}

@@ -24,7 +24,7 @@ public class spt_solidsp : MonoBehaviour
 		framecurtime += Time.deltaTime;
 		if (framecurtime >= framerate) {
 			framecurtime = 0;
-			framecur = UnityEngine.Random.Range (0, 4);
+			framecur = UnityEngine.Random.Range (framemin, framemax + 1);
 		
 		
 			if (framecur == lastframe) {
