@@ -24,26 +24,17 @@ public class spt_shell : MonoBehaviour
 		{
 		if (needupdate) {
 		
-			float a = transform.localEulerAngles.z + rot * Time.deltaTime;
-			Vector3 aa = transform.localEulerAngles;
-			float aaa;
-			aa.z = aaa = a;
-			Vector3 aaaa;
-			transform.localEulerAngles = aaaa = aa;
+			Vector3 angles = transform.localEulerAngles;
+			angles.z = transform.localEulerAngles.z + rot * Time.deltaTime;
+			transform.localEulerAngles = angles;
 		
-			float b = transform.position.x + vspeed * Time.deltaTime;
-			Vector3 bb = transform.position;
-			float bbb;
-			bb.x = bbb = b;
-			Vector3 bbbb;
-			transform.position = bbbb = bb;
+			Vector3 position = transform.position;
+			position.x = transform.position.x + vspeed * Time.deltaTime;
+			transform.position = position;
 		
-			float c = transform.position.y + hspeed * Time.deltaTime;
-			Vector3 cc = transform.position;
-			float ccc;
-			cc.y = ccc = c;
-			Vector3 cccc;
-			transform.position = cccc = cc;
+			position = transform.position;
+			position.y = transform.position.y + hspeed * Time.deltaTime;
+			transform.position = position;
 		
 			hspeed = hspeed - 20 * Time.deltaTime;
 		
@@ -64,22 +55,16 @@ public class spt_shell : MonoBehaviour
 			
 				if (bounce > 0) {
 					spt_test_main.SoundPlay (11,transform.position);
-					float d = floor;
-					Vector3 dd = transform.position;
-					float ddd;
-					dd.y = ddd = d;
-					Vector3 dddd;
-					transform.position = dddd = dd;
+					position = transform.position;
+					position.y = floor;
+					transform.position = position;
 					hspeed = -0.5f * hspeed;
 					bounce = bounce - 1;
 				} else {
 					spt_test_main.SoundPlay (11,transform.position);
-					float d = floor;
-					Vector3 dd = transform.position;
-					float ddd;
-					dd.y = ddd = d;
-					Vector3 dddd;
-					transform.position = dddd = dd;
+					position = transform.position;
+					position.y = floor;
+					transform.position = position;
 					rot = 0;
 					vspeed = 0;
 					hspeed = 0;
@@ -104,14 +89,11 @@ public class spt_shell : MonoBehaviour
 		bounce = 4;
 		needupdate = true;
 	
-		float w = UnityEngine.Random.Range (0, 0.15f);
-		floor = GameObject.Find ("housefloor").transform.position.y + w;
-		float t = transform.position.z + w * 4;
-		Vector3 tt = transform.position;
-		float ttt;
-		tt.z = ttt = t;
-		Vector3 tttt;
-		transform.position = tttt = tt;
+		float jitter = UnityEngine.Random.Range (0, 0.15f);
+		floor = GameObject.Find ("housefloor").transform.position.y + jitter;
+		Vector3 position = transform.position;
+		position.z = transform.position.z + jitter * 4;
+		transform.position = position;
 	
 		backboder = GameObject.Find ("shellbackboder").transform.position.x;
 		frontboder = GameObject.Find ("shellfrontboder").transform.position.x;

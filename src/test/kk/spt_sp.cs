@@ -48,19 +48,13 @@ public class spt_sp : MonoBehaviour
 
 	public virtual void SetScale ()
 		{
-		float a = Data.ammoUpgradeLevel [5] * 0.05f + 1.5f;
-		Vector3 aa = mysp.transform.localScale;
-		float aaa;
-		aa.x = aaa = a;
-		Vector3 aaaa;
-		mysp.transform.localScale = aaaa = aa;
+		Vector3 scale = mysp.transform.localScale;
+		scale.x = Data.ammoUpgradeLevel [5] * 0.05f + 1.5f;
+		mysp.transform.localScale = scale;
 	
-		float b = Data.ammoUpgradeLevel [5] * 0.05f + 1.5f;
-		Vector3 bb = mysp.transform.localScale;
-		float bbb;
-		bb.y = bbb = b;
-		Vector3 bbbb;
-		mysp.transform.localScale = bbbb = bb;
+		scale = mysp.transform.localScale;
+		scale.y = Data.ammoUpgradeLevel [5] * 0.05f + 1.5f;
+		mysp.transform.localScale = scale;
 	
 		}
 

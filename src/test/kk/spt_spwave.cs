@@ -16,27 +16,18 @@ public class spt_spwave : MonoBehaviour
 		fuckofftime += Time.deltaTime;
 	
 		if (fuckofftime <= 0.4f) {
-			float a = fuckofftime;
-			Vector3 aa = transform.localScale;
-			float aaa;
-			aa.y = aaa = a;
-			Vector3 aaaa;
-			transform.localScale = aaaa = aa;
+			Vector3 scale = transform.localScale;
+			scale.y = fuckofftime;
+			transform.localScale = scale;
 		} else {
 			if (fuckofftime >= 2.1f) {
-				float b = 2.5f - fuckofftime;
-				Vector3 bb = transform.localScale;
-				float bbb;
-				bb.y = bbb = b;
-				Vector3 bbbb;
-				transform.localScale = bbbb = bb;
+				Vector3 scale = transform.localScale;
+				scale.y = 2.5f - fuckofftime;
+				transform.localScale = scale;
 			} else {
-				float c = 0.4f;
-				Vector3 cc = transform.localScale;
-				float ccc;
-				cc.y = ccc = c;
-				Vector3 cccc;
-				transform.localScale = cccc = cc;
+				Vector3 scale = transform.localScale;
+				scale.y = 0.4f;
+				transform.localScale = scale;
 			}
 		}
 	

@@ -25,19 +25,13 @@ public class spt_spwavesolo : MonoBehaviour
 			mypos = 0.5f - 4 * (borntime - 2);
 	
 		if (isleft) {
-			float a = mypos;
-			Vector3 aa = gameObject.transform.position;
-			float aaa;
-			aa.x = aaa = a;
-			Vector3 aaaa;
-			gameObject.transform.position = aaaa = aa;
+			Vector3 position = gameObject.transform.position;
+			position.x = mypos;
+			gameObject.transform.position = position;
 		} else {
-			float b = 1 - mypos;
-			Vector3 bb = gameObject.transform.position;
-			float bbb;
-			bb.x = bbb = b;
-			Vector3 bbbb;
-			gameObject.transform.position = bbbb = bb;
+			Vector3 position = gameObject.transform.position;
+			position.x = 1 - mypos;
+			gameObject.transform.position = position;
 		}
 	
 		}

@@ -58,46 +58,28 @@ public class spt_test_camera : MonoBehaviour
 			targetdistance.x = followpoint.x - transform.position.x;
 			targetdistance.y = followpoint.y - transform.position.y;
 			if (targetdistance.magnitude < 0.1f) {
-				float a = followpoint.x;
-				Vector3 aa = transform.position;
-				float aaa;
-				aa.x = aaa = a;
-				Vector3 aaaa;
-				transform.position = aaaa = aa;
-				float b = followpoint.y;
-				Vector3 bb = transform.position;
-				float bbb;
-				bb.y = bbb = b;
-				Vector3 bbbb;
-				transform.position = bbbb = bb;
+				Vector3 position = transform.position;
+				position.x = followpoint.x;
+				transform.position = position;
+				position = transform.position;
+				position.y = followpoint.y;
+				transform.position = position;
 				slowturning = false;
 			} else {
-				float c = transform.position.x + targetdistance.x / 3;
-				Vector3 cc = transform.position;
-				float ccc;
-				cc.x = ccc = c;
-				Vector3 cccc;
-				transform.position = cccc = cc;
-				float d = transform.position.y + targetdistance.y / 3;
-				Vector3 dd = transform.position;
-				float ddd;
-				dd.y = ddd = d;
-				Vector3 dddd;
-				transform.position = dddd = dd;
+				Vector3 position = transform.position;
+				position.x = transform.position.x + targetdistance.x / 3;
+				transform.position = position;
+				position = transform.position;
+				position.y = transform.position.y + targetdistance.y / 3;
+				transform.position = position;
 			}
 		} else {
-			float e = followpoint.x;
-			Vector3 ee = transform.position;
-			float eee;
-			ee.x = eee = e;
-			Vector3 eeee;
-			transform.position = eeee = ee;
-			float f = followpoint.y;
-			Vector3 ff = transform.position;
-			float fff;
-			ff.y = fff = f;
-			Vector3 ffff;
-			transform.position = ffff = ff;
+			Vector3 position = transform.position;
+			position.x = followpoint.x;
+			transform.position = position;
+			position = transform.position;
+			position.y = followpoint.y;
+			transform.position = position;
 		}
 	
 	
@@ -111,12 +93,9 @@ public class spt_test_camera : MonoBehaviour
 	
 		if (screenshake > 0) {
 			shakedir *= -1;
-			float g = transform.position.y + 0.1f * shakedir * screenshake;
-			Vector3 gg = transform.position;
-			float ggg;
-			gg.y = ggg = g;
-			Vector3 gggg;
-			transform.position = gggg = gg;
+			Vector3 position = transform.position;
+			position.y = transform.position.y + 0.1f * shakedir * screenshake;
+			transform.position = position;
 			screenshake -= Time.deltaTime / Time.timeScale * 2;
 			if (screenshake <= 0)
 				screenshake = 0;
