@@ -62,7 +62,7 @@ public class TaskManager : MonoBehaviour
 		curTaskID 		= ExpandIntArray(curTaskID, maxTaskCount);
 		curTaskProgress = StringToFloatArray(PlayerPrefs.GetString("taskSystem_curTaskProgress"));
 		curTaskProgress = ExpandFloatArray(curTaskProgress, maxTaskCount);
-		lastTask = (int) PlayerPrefs.GetInt("taskSystem_lastTask", -1);
+		lastTask = PlayerPrefs.GetInt("taskSystem_lastTask", -1);
 		curTask = new TaskData[maxTaskCount];
 		taskComplete  = new bool[maxTaskCount];
 		playerExp = PlayerPrefs.GetInt("taskSystem_playerExp", 0);
@@ -241,10 +241,10 @@ public class TaskManager : MonoBehaviour
 		{
 			DisplayArray[i].SetActiveRecursively(true);
 			DisplayArray[i].SendMessage("Play", true, SendMessageOptions.DontRequireReceiver);
-			float foo = DisplayYield[i];
-			while (foo>0)
+			float waitLeft = DisplayYield[i];
+			while (waitLeft>0)
 			{
-				foo = (float) (foo - curRealDeltaTime);
+				waitLeft = (float) (waitLeft - curRealDeltaTime);
 				yield return null;
 			}
 		}
@@ -274,10 +274,10 @@ public class TaskManager : MonoBehaviour
 		for (int i=0; i<HideArray.Length; i++)
 		{
 			HideArray[i].SendMessage("Play", false, SendMessageOptions.DontRequireReceiver);
-			float foo = HideYield[i];
-			while (foo>0)
+			float waitLeft = HideYield[i];
+			while (waitLeft>0)
 			{
-				foo = (float) (foo - curRealDeltaTime);
+				waitLeft = (float) (waitLeft - curRealDeltaTime);
 				yield return null;
 			}
 		}

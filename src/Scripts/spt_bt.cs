@@ -112,11 +112,11 @@ public class spt_bt : MonoBehaviour
 			float tmpcut = Random.Range(-0.008f,0.004f);
 			
 			changetail=false;
-			Vector3 temp9 = mytail.position;
-			temp9.x=collision.contacts[0].point.x;
-			mytail.position=temp9;
-			temp9.y=collision.contacts[0].point.y;
-			mytail.position=temp9;
+			Vector3 tailpos = mytail.position;
+			tailpos.x=collision.contacts[0].point.x;
+			mytail.position=tailpos;
+			tailpos.y=collision.contacts[0].point.y;
+			mytail.position=tailpos;
 			
 			
 			if(canhit>0)
@@ -202,7 +202,7 @@ public class spt_bt : MonoBehaviour
 					
 					bloodpos=collision.contacts[0].point;
 					
-					blooddir=(Vector3)movedir;
+					blooddir=movedir;
 					
 					
 					spt_test_main.SoundPlay(25,transform.position);
@@ -219,7 +219,7 @@ public class spt_bt : MonoBehaviour
 					bloodpos=collision.contacts[0].point;
 					
 					
-					blooddir=(Vector3)movedir;
+					blooddir=movedir;
 					
 					
 					spt_test_main.SoundPlay(25,transform.position);
@@ -236,7 +236,7 @@ public class spt_bt : MonoBehaviour
 					bloodpos=collision.contacts[0].point;
 					
 					
-					blooddir=(Vector3)movedir;
+					blooddir=movedir;
 					
 					
 					spt_test_main.SoundPlay(25,transform.position);

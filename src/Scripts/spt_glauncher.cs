@@ -24,9 +24,9 @@ public class spt_glauncher : MonoBehaviour
 			
 			bt.rigidbody.velocity = new Vector3(Random.Range(-10f,10f),Random.Range(-10f,10f),0);
 			
-			float temp2=Random.Range(-10f,10f);
+			float spinspeed=Random.Range(-10f,10f);
 			Vector3 tmpangular = bt.rigidbody.angularVelocity;
-			tmpangular.z=temp2;
+			tmpangular.z=spinspeed;
 			bt.rigidbody.angularVelocity=tmpangular;
 				
 			

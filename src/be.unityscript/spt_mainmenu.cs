@@ -49,7 +49,7 @@ public class spt_mainmenu : MonoBehaviour
         AdMobAndroid.destroyBanner();
         sounds[0] = GameObject.Find("music");
         sounds[1] = GameObject.Find("sound");
-        if (Data.musicEnable && !(Boolean)sounds[0].audio.isPlaying)
+        if (Data.musicEnable && !sounds[0].audio.isPlaying)
         {
             sounds[0].audio.Play();
         }
@@ -415,17 +415,17 @@ public class spt_mainmenu : MonoBehaviour
         }
         if (sptype == 2)
         {
-            GameObject tick2 = null;
-            tick2 = (GameObject) Resources.Load("Prefabs/titlepush", typeof(GameObject));
-            tick2 = (GameObject) Instantiate(tick2);
+            GameObject push = null;
+            push = (GameObject) Resources.Load("Prefabs/titlepush", typeof(GameObject));
+            push = (GameObject) Instantiate(push);
             var pushX = sppos.x / Screen.width;
-            var pushPos = tick2.transform.position;
+            var pushPos = push.transform.position;
             pushPos.x = pushX;
-            tick2.transform.position = pushPos;
+            push.transform.position = pushPos;
             var pushY = sppos.y / Screen.height;
-            var pushPos2 = tick2.transform.position;
+            var pushPos2 = push.transform.position;
             pushPos2.y = pushY;
-            tick2.transform.position = pushPos2;
+            push.transform.position = pushPos2;
         }
     }
 

@@ -73,14 +73,14 @@ public class spt_picmanager : MonoBehaviour
         if (next.HitTest(touchPoint) && touchPhase == TouchPhase.Began)
         {
             infoIndex++;
-            if (infoIndex < ((System.Array)infos).Length)
+            if (infoIndex < infos.Length)
             {
                 infos[infoIndex - 1].SetActiveRecursively(false);
                 infos[infoIndex].SetActiveRecursively(true);
             }
             else
             {
-                if ((Boolean)GameObject.Find("music"))
+                if (GameObject.Find("music"))
                 {
                     GameObject.Find("music").audio.Stop();
                 }

@@ -18,7 +18,7 @@ public class spt_switchPic : MonoBehaviour
         {
             GloTime = interval;
             picIndex++;
-            if (picIndex >= ((Array)pics).Length)
+            if (picIndex >= pics.Length)
             {
                 picIndex = 0;
             }
@@ -26,7 +26,7 @@ public class spt_switchPic : MonoBehaviour
         }
         if (gradualChange)
         {
-            var alpha = (0.5f - Mathf.Abs(((float)GloTime / (float)interval) - 0.5f));
+            var alpha = (0.5f - Mathf.Abs((GloTime / interval) - 0.5f));
             var color = guiTexture.color;
             color.a = alpha;
             guiTexture.color = color;

@@ -85,14 +85,14 @@ public class spt_grenade : MonoBehaviour
 		UnityEngine.Object.Destroy(collider);
 		spt_test_main.SoundPlay(13, transform.position);
 		spt_test_camera.screenshake += 1;
-		GameObject resource = (GameObject)Resources.Load("Prefabs/boom", typeof(GameObject));
-		resource = (GameObject)UnityEngine.Object.Instantiate(resource);
-		resource.transform.position = this.transform.position;
-		spt_aoe spt_aoe_test = (spt_aoe)resource.GetComponent(typeof(spt_aoe));
-		spt_aoe_test.damage = this.damage;
-		spt_aoe_test.bttype = this.bttype;
+		GameObject boom = (GameObject)Resources.Load("Prefabs/boom", typeof(GameObject));
+		boom = (GameObject)UnityEngine.Object.Instantiate(boom);
+		boom.transform.position = this.transform.position;
+		spt_aoe aoe = (spt_aoe)boom.GetComponent(typeof(spt_aoe));
+		aoe.damage = this.damage;
+		aoe.bttype = this.bttype;
 		float resize = Data.ammoUpgradeCount[5, Data.ammoUpgradeLevel[5]];
-		resource.transform.localScale = new Vector3(resize, resize, resize);
+		boom.transform.localScale = new Vector3(resize, resize, resize);
 		spt_test_main.callsp(7, (transform.position + new Vector3(0, 0, -2)), new Vector3(resize, resize, resize));
 	}
 
