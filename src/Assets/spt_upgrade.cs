@@ -1021,7 +1021,7 @@ public class spt_upgrade : MonoBehaviour {
 				//级别
 				ammoGUI.text = (Data.isCh)?"级别:"+Data.critUpgradeLevel[gunselect]+"/9":"Level:"+Data.critUpgradeLevel[gunselect]+"/9" ;
 				//描述
-				upgradeInfo.text = (Data.isCh)?"暴击几率:"+(Data.critUpgradeLevel[gunselect]*0.05f)+((Data.critUpgradeLevel[gunselect]>=9)?string.Empty:"→"+(Data.critUpgradeLevel[gunselect]+1)*0.05f):"Crit Rate:"+(Data.critUpgradeLevel[gunselect]*0.05f)+((Data.critUpgradeLevel[gunselect]>=9)?string.Empty:"→"+(Data.critUpgradeLevel[gunselect]+1)*0.05f) ;
+				upgradeInfo.text = (Data.isCh)?"暴击几率:"+(Data.critUpgradeLevel[gunselect]*Data.critAddValue)+((Data.critUpgradeLevel[gunselect]>=9)?string.Empty:"→"+(Data.critUpgradeLevel[gunselect]+1)*Data.critAddValue):"Crit Rate:"+(Data.critUpgradeLevel[gunselect]*Data.critAddValue)+((Data.critUpgradeLevel[gunselect]>=9)?string.Empty:"→"+(Data.critUpgradeLevel[gunselect]+1)*Data.critAddValue) ;
 				info_priceGUI.text = (Data.critUpgradeLevel[gunselect]>=9)?(Data.isCh)?"已购买":"Already bought":(Data.isCh)?"价格:"+(Data.damageUpgradePrice[gunselect, (Data.critUpgradeLevel[gunselect]+1)]/2):"Price:"+(Data.damageUpgradePrice[gunselect, (Data.critUpgradeLevel[gunselect]+1)]/2) ;
 				break;
 			case 3:

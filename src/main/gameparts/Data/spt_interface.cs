@@ -568,7 +568,7 @@ public Vector3 inguipos(Rect guirect){
 					newbtdir.x=newbtdir.x+Random.Range(-1.0f,1.0f);
 					newbtdir.y=newbtdir.y+Random.Range(-1.0f,1.0f);
 					newbt_spt=newbt.GetComponent<spt_bt>();
-					newbt_spt.damage=(int)(Data.damagUpgradeCount[1,Data.damagUpgradeLevel[1]] * ((Random.Range(0.0f,1.0f)>=Data.critUpgradeLevel[1]*0.05f) ? 1 : 2));
+					newbt_spt.damage=(int)(Data.damagUpgradeCount[1,Data.damagUpgradeLevel[1]] * ((Random.Range(0.0f,1.0f)>=Data.critUpgradeLevel[1]*Data.critAddValue) ? 1 : 2));
 					newbt_spt.damage=(int)(newbt_spt.damage*(1+0.05f*spt_test_main.gunexplevel[1]));
 					newbt_spt.pushpower=10;
 					newbt_spt.movedir=newbtdir;
@@ -600,7 +600,7 @@ public Vector3 inguipos(Rect guirect){
 				newbtdir.x=newbtdir.x+Random.Range(-1.6f,1.6f);
 				newbtdir.y=newbtdir.y+Random.Range(-1.6f,1.6f);
 				newbt_spt=newbt.GetComponent<spt_bt>();
-				newbt_spt.damage=(int)(Data.damagUpgradeCount[2,Data.damagUpgradeLevel[2]] * ((Random.Range(0.0f,1.0f)>=Data.critUpgradeLevel[2]*0.05f) ? 1 : 2));
+				newbt_spt.damage=(int)(Data.damagUpgradeCount[2,Data.damagUpgradeLevel[2]] * ((Random.Range(0.0f,1.0f)>=Data.critUpgradeLevel[2]*Data.critAddValue) ? 1 : 2));
 				newbt_spt.damage=(int)(newbt_spt.damage*(1+0.05f*spt_test_main.gunexplevel[2]));
 				newbt_spt.pushpower=10;
 				newbt_spt.movedir=newbtdir;
@@ -636,7 +636,7 @@ public Vector3 inguipos(Rect guirect){
 					newbtdir.y=newbtdir.y+Random.Range(-0.3f,0.3f);
 					}
 				newbt_spt=newbt.GetComponent<spt_bt>();
-				newbt_spt.damage=(int)(Data.damagUpgradeCount[3,Data.damagUpgradeLevel[3]] * ((Random.Range(0.0f,1.0f)>=Data.critUpgradeLevel[3]*0.05f) ? 1 : 2));
+				newbt_spt.damage=(int)(Data.damagUpgradeCount[3,Data.damagUpgradeLevel[3]] * ((Random.Range(0.0f,1.0f)>=Data.critUpgradeLevel[3]*Data.critAddValue) ? 1 : 2));
 				newbt_spt.damage=(int)(newbt_spt.damage*(1+0.05f*spt_test_main.gunexplevel[3]));
 				newbt_spt.pushpower=10;
 				newbt_spt.movedir=newbtdir;
@@ -669,7 +669,7 @@ public Vector3 inguipos(Rect guirect){
 				newbt.transform.position=btpos;
 				newbtdir=gundir/gundir.magnitude*15;
 				newbt_spt=newbt.GetComponent<spt_bt>();
-				newbt_spt.damage=(int)(Data.damagUpgradeCount[4,Data.damagUpgradeLevel[4]] * ((Random.Range(0.0f,1.0f)>=Data.critUpgradeLevel[4]*0.05f) ? 1 : 2));
+				newbt_spt.damage=(int)(Data.damagUpgradeCount[4,Data.damagUpgradeLevel[4]] * ((Random.Range(0.0f,1.0f)>=Data.critUpgradeLevel[4]*Data.critAddValue) ? 1 : 2));
 				newbt_spt.damage=(int)(newbt_spt.damage*(1+0.05f*spt_test_main.gunexplevel[4]));
 				newbt_spt.canhit=4;
 				newbt_spt.pushpower=30;
@@ -702,7 +702,7 @@ public Vector3 inguipos(Rect guirect){
 					newlei.transform.position=leipos;
 					newbtdir=tempgundir/tempgundir.magnitude*5;
 				newlei_spt=newlei.GetComponent<spt_grenade>();
-				newlei_spt.damage=(int)(Data.damagUpgradeCount[5,Data.damagUpgradeLevel[5]] * ((Random.Range(0.0f,1.0f)>=Data.critUpgradeLevel[5]*0.05f) ? 1 : 2));
+				newlei_spt.damage=(int)(Data.damagUpgradeCount[5,Data.damagUpgradeLevel[5]] * ((Random.Range(0.0f,1.0f)>=Data.critUpgradeLevel[5]*Data.critAddValue) ? 1 : 2));
 				newlei_spt.damage=(int)(newlei_spt.damage*(1+0.05f*spt_test_main.gunexplevel[5]));
 				newlei_spt.movedir=newbtdir;
 				newlei_spt.bttype=5;
@@ -742,7 +742,7 @@ public Vector3 inguipos(Rect guirect){
 					newbtdir.x=newbtdir.x+Random.Range(-4.0f,4.0f);
 					newbtdir.y=newbtdir.y+Random.Range(-4.0f,4.0f);
 					newbt_spt=newbt.GetComponent<spt_bt>();
-					newbt_spt.damage=(int)(Data.damagUpgradeCount[6,Data.damagUpgradeLevel[6]] * ((Random.Range(0.0f,1.0f)>=Data.critUpgradeLevel[6]*0.05f) ? 1 : 2));
+					newbt_spt.damage=(int)(Data.damagUpgradeCount[6,Data.damagUpgradeLevel[6]] * ((Random.Range(0.0f,1.0f)>=Data.critUpgradeLevel[6]*Data.critAddValue) ? 1 : 2));
 					newbt_spt.damage=(int)(newbt_spt.damage*(1+0.05f*spt_test_main.gunexplevel[6]));
 					newbt_spt.pushpower=60;
 					newbt_spt.movedir=newbtdir;
@@ -790,7 +790,7 @@ public Vector3 inguipos(Rect guirect){
 				chainsaw_spt.myaoenum=spt_aoe.globalaoenum;
 				chainsaw_spt.deathclock=2;
 				chainsaw_spt.bttype=7;
-				chainsaw_spt.damage = (int)(Data.damagUpgradeCount[7,Data.damagUpgradeLevel[7]] * ((Random.Range(0.0f,1.0f)>=Data.critUpgradeLevel[7]*0.05f) ? 1 : 2));
+				chainsaw_spt.damage = (int)(Data.damagUpgradeCount[7,Data.damagUpgradeLevel[7]] * ((Random.Range(0.0f,1.0f)>=Data.critUpgradeLevel[7]*Data.critAddValue) ? 1 : 2));
 				chainsaw_spt.damage=(int)(chainsaw_spt.damage*(1+0.05f*spt_test_main.gunexplevel[7]));
 				gunCurClip[7]=gunCurClip[7]-1;
 				updateguninfo(7);
