@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// The battle's player (issue 7): HUD, moving, the seven weapons, reloads, weapon box, push, pause; hits come from the physics.
+/// The battle's player: HUD, moving, the seven weapons, reloads, weapon box, push, pause; hits come from the physics.
 public class BattlePlayerTests : GameTest
 {
 	spt_test_main gm;

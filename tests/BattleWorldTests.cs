@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// The battle's world (issue 6): the thegame scene, waves, zombies, medic pack, camera, end of a level.
+/// The battle's world: the thegame scene, waves, zombies, medic pack, camera, end of a level.
 public class BattleWorldTests : GameTest
 {
 	public BattleWorldTests() { Data.LoadData(); }

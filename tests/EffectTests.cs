@@ -1,4 +1,4 @@
-// Issue 9 (job G7): each screen effect or transition component, built on objects here (or on the battle scene's own) and run frame by frame.
+// Each screen effect or transition component, built on objects here (or on the battle scene's own) and run frame by frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// The popup jobs P1-P9, driven by the demo scene's buttons and the popups' own buttons.
+/// The popups, driven by the demo scene's buttons and the popups' own buttons.
 public class PopupTests : GameTest
 {
 	public PopupTests() { Host.Start("demo"); }
@@ -25,7 +25,7 @@ public class PopupTests : GameTest
 	static float WindowY() { return Find<Transform>("Window").localScale.y; }
 
 	[Fact]
-	public void P1_IntiLoadsThePopupSceneOnceAndKeepsIt()
+	public void IntiLoadsThePopupSceneOnceAndKeepsIt()
 	{
 		Assert.True(Inti());
 		Assert.False(PopupManager.IsDisplaying());
@@ -40,7 +40,7 @@ public class PopupTests : GameTest
 	}
 
 	[Fact]
-	public void P2_OneButtonPopupsQueueLayOutCallBackAndHide()
+	public void OneButtonPopupsQueueLayOutCallBackAndHide()
 	{
 		PopupManager m = Inti();
 		Click<TestOneButton>();
@@ -70,7 +70,7 @@ public class PopupTests : GameTest
 	}
 
 	[Fact]
-	public void P2_TwoAndThreeButtonPopupsSendTheTappedButtonsText()
+	public void TwoAndThreeButtonPopupsSendTheTappedButtonsText()
 	{
 		Inti();
 		Click<TestTwoButtons>();
@@ -93,7 +93,7 @@ public class PopupTests : GameTest
 	}
 
 	[Fact]
-	public void P3_OneLineInputGivesTypedOrDefaultTextOnConfirmAndEmptyOnCancel()
+	public void OneLineInputGivesTypedOrDefaultTextOnConfirmAndEmptyOnCancel()
 	{
 		Inti();
 		Click<TestInput>();
@@ -118,7 +118,7 @@ public class PopupTests : GameTest
 	}
 
 	[Fact]
-	public void P4_LongTextShowsItsTextAfterItsFramesAtFullSize()
+	public void LongTextShowsItsTextAfterItsFramesAtFullSize()
 	{
 		PopupManager m = Inti();
 		PopupManager.SetSize(2);
@@ -135,7 +135,7 @@ public class PopupTests : GameTest
 	}
 
 	[Fact]
-	public void P5_SpinnerTurnsOnRealTimeAndCancelsOnlyOnTop()
+	public void SpinnerTurnsOnRealTimeAndCancelsOnlyOnTop()
 	{
 		Inti();
 		Time.timeScale = 0;
@@ -157,7 +157,7 @@ public class PopupTests : GameTest
 	}
 
 	[Fact]
-	public void P6_PictureShowsStretchedOrNotAndATapClosesIt()
+	public void PictureShowsStretchedOrNotAndATapClosesIt()
 	{
 		Inti();
 		TestTexture t = Click<TestTexture>();
@@ -173,7 +173,7 @@ public class PopupTests : GameTest
 	}
 
 	[Fact]
-	public void P7_ShownPopupsTextChangesEachSecondUntilTapped()
+	public void ShownPopupsTextChangesEachSecondUntilTapped()
 	{
 		Assert.False(PopupManager.ChangePopupContent("a", "b"));
 		Inti();
@@ -193,7 +193,7 @@ public class PopupTests : GameTest
 	}
 
 	[Fact]
-	public void P8_OffsetAndSizeMoveAndScaleThePopupsAndSurviveARatioChange()
+	public void OffsetAndSizeMoveAndScaleThePopupsAndSurviveARatioChange()
 	{
 		PopupManager m = Inti();
 		Click<TestOffset>();
@@ -215,7 +215,7 @@ public class PopupTests : GameTest
 	}
 
 	[Fact]
-	public void P9_PopupClipSampledOnCappedRealTimeAndOnlyABackwardTweenHides()
+	public void PopupClipSampledOnCappedRealTimeAndOnlyABackwardTweenHides()
 	{
 		Inti();
 		Time.timeScale = 0;

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// G5: the upgrade shop (spt_upgrade with Zoom and ChangeImage), driven by touches as on the phone.
+/// The upgrade shop (spt_upgrade with Zoom and ChangeImage), driven by touches as on the phone.
 public class ShopTests : GameTest, IDisposable
 {
 	/// A test that turns these on must not leave them to the next (LoadData keeps a full version once on).

@@ -1,4 +1,4 @@
-// G1-G4: the start as the player runs it: app start, main menu, loading, picture room.
+// The start as the player runs it: app start, main menu, loading, picture room.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// The task log (T1-T8), driven as the game drives it: the demo scene's buttons and fields, NGUI clicks, frames.
+/// The task log, driven as the game drives it: the demo scene's buttons and fields, NGUI clicks, frames.
 public class TaskTests : GameTest
 {
 	public TaskTests() { TaskManager.SetLanguage(0); Host.Start("demo"); }
@@ -31,7 +31,7 @@ public class TaskTests : GameTest
 	static void Tap(GameObject button) { button.SendMessage("OnClick"); Host.Frames(1); }
 
 	[Fact]
-	public void T1_IntiLoadsTheTaskSystemOnceAndDealsOrRestoresTasks()
+	public void IntiLoadsTheTaskSystemOnceAndDealsOrRestoresTasks()
 	{
 		Inti();
 		Inti();
@@ -47,7 +47,7 @@ public class TaskTests : GameTest
 	}
 
 	[Fact]
-	public void T2_ReportCountsMatchingTasksAndABannerShowsACompletion()
+	public void ReportCountsMatchingTasksAndABannerShowsACompletion()
 	{
 		Inti();
 		Report("kill", "dog", "3.7", 1);
@@ -84,7 +84,7 @@ public class TaskTests : GameTest
 	}
 
 	[Fact]
-	public void T3_TheLogWindowShowsTasksRankAndMoneyAndClosesWithTheMoney()
+	public void TheLogWindowShowsTasksRankAndMoneyAndClosesWithTheMoney()
 	{
 		Inti();
 		Report("kill", "", "4", 1);
@@ -105,7 +105,7 @@ public class TaskTests : GameTest
 	}
 
 	[Fact]
-	public void T4_ACompletedItemPaysDealsTheNextTaskAndFoldsOpenAgain()
+	public void ACompletedItemPaysDealsTheNextTaskAndFoldsOpenAgain()
 	{
 		Inti();
 		Report("kill", "", "10", 1);
@@ -140,7 +140,7 @@ public class TaskTests : GameTest
 	}
 
 	[Fact]
-	public void T5_StateIsSavedOnSaveAndOnEachLoadAndRestoredAfterARestart()
+	public void StateIsSavedOnSaveAndOnEachLoadAndRestoredAfterARestart()
 	{
 		Inti();
 		Report("kill", "", "3", 1);
@@ -175,7 +175,7 @@ public class TaskTests : GameTest
 	}
 
 	[Fact]
-	public void T5_ArrayHelpersRoundTripAndPad()
+	public void ArrayHelpersRoundTripAndPad()
 	{
 		Assert.Equal("1<int>-2", TaskManager.IntArrayToString(new[] { 1, -2 }));
 		Assert.Equal(new[] { 1, -2 }, TaskManager.StringToIntArray("1<INT>-2"));
@@ -191,7 +191,7 @@ public class TaskTests : GameTest
 	}
 
 	[Fact]
-	public void T6_SetLanguageSwitchesEveryTextAndFallsBackToTheFirst()
+	public void SetLanguageSwitchesEveryTextAndFallsBackToTheFirst()
 	{
 		Inti();
 		Host.Tap("TaskSetLangTest1");
@@ -209,7 +209,7 @@ public class TaskTests : GameTest
 	}
 
 	[Fact]
-	public void T7_TaskResetZeroesOnlyMatchingIncompleteTasks()
+	public void TaskResetZeroesOnlyMatchingIncompleteTasks()
 	{
 		Inti();
 		Report("kill", "", "4", 1);
@@ -221,7 +221,7 @@ public class TaskTests : GameTest
 	}
 
 	[Fact]
-	public void T8_TaskListEditsKeepTheListNumbered()
+	public void TaskListEditsKeepTheListNumbered()
 	{
 		Inti();
 		TaskList list = Tm.myTaskDataList;
