@@ -573,12 +573,10 @@ public class spt_test_main : MonoBehaviour
 			SoundPlay(23,mainplayer.transform.position);
 			callsp(8,mainplayer.transform.position,new Vector3(mainplayer.transform.localScale.x,0,0));
 			var newmainpos=mainplayer.transform.position;
-			var diezval=-9999;
-			newmainpos.z=diezval;
+			newmainpos.z=-9999;
 			mainplayer.transform.position=newmainpos;
 			var newgunpos=playergun.transform.position;
-			var gundiezval=-9999;
-			newgunpos.z=gundiezval;
+			newgunpos.z=-9999;
 			playergun.transform.position=newgunpos;
 			slowtime=(1.0f);
 			Time.timeScale = 0.2f;
@@ -718,14 +716,12 @@ public class spt_test_main : MonoBehaviour
 			needmovezombie.SetActiveRecursively(true);
 			needmovezombie.transform.Find("toutwo").gameObject.active = false;
 			var randrepos = Random.Range(1, 4);
-			var cachepos1 = inhousezbpos[randrepos].transform.position.x;
-			var cachepos2 = needmovezombie.transform.position;
-			cachepos2.x = cachepos1;
-			needmovezombie.transform.position = cachepos2;
-			var cachepos3 = inhousezbpos[randrepos].transform.position.y;
-			var cachepos4 = needmovezombie.transform.position;
-			cachepos4.y = cachepos3;
-			needmovezombie.transform.position = cachepos4;
+			var position = needmovezombie.transform.position;
+			position.x = inhousezbpos[randrepos].transform.position.x;
+			needmovezombie.transform.position = position;
+			position = needmovezombie.transform.position;
+			position.y = inhousezbpos[randrepos].transform.position.y;
+			needmovezombie.transform.position = position;
 			zombie_spt = (spt_zombie)needmovezombie.GetComponent(typeof(spt_zombie));
 			zombie_spt.housefloor = housefloor;
 			zombie_spt.trueposz = needmovezombie.transform.position.z;
@@ -742,17 +738,15 @@ public class spt_test_main : MonoBehaviour
 			{
 			case 1:
 				zombie_spt.changeorder(7);
-				var cachepos5 = needmovezombie.transform.position.z + (1 + inhousezbpos[randrepos].transform.position.y - housefloor.transform.position.y);
-				var cachepos6 = needmovezombie.transform.position;
-				cachepos6.z = cachepos5;
-				needmovezombie.transform.position = cachepos6;
+				position = needmovezombie.transform.position;
+				position.z = needmovezombie.transform.position.z + (1 + inhousezbpos[randrepos].transform.position.y - housefloor.transform.position.y);
+				needmovezombie.transform.position = position;
 				break;
 			case 2:
 				zombie_spt.changeorder(7);
-				var cachepos7 = needmovezombie.transform.position.z + (1 + inhousezbpos[randrepos].transform.position.y - housefloor.transform.position.y);
-				var cachepos8 = needmovezombie.transform.position;
-				cachepos8.z = cachepos7;
-				needmovezombie.transform.position = cachepos8;
+				position = needmovezombie.transform.position;
+				position.z = needmovezombie.transform.position.z + (1 + inhousezbpos[randrepos].transform.position.y - housefloor.transform.position.y);
+				needmovezombie.transform.position = position;
 				break;
 			case 3:
 				zombie_spt.changeorder(8);
@@ -761,14 +755,12 @@ public class spt_test_main : MonoBehaviour
 				zombie_spt.floory = shelfground.transform.position.y;
 				zombie_spt.shelfleftx = shelfleft.transform.position.x;
 				zombie_spt.shelfrightx = shelfright.transform.position.x;
-				var cachepos9 = needmovezombie.transform.position.z + 1;
-				var cachepos10 = needmovezombie.transform.position;
-				cachepos10.z = cachepos9;
-				needmovezombie.transform.position = cachepos10;
-				var cachepos11 = needmovezombie.transform.position.x + Random.Range(-0.5f,0.5f);
-				var cachepos12 = needmovezombie.transform.position;
-				cachepos12.x = cachepos11;
-				needmovezombie.transform.position = cachepos12;
+				position = needmovezombie.transform.position;
+				position.z = needmovezombie.transform.position.z + 1;
+				needmovezombie.transform.position = position;
+				position = needmovezombie.transform.position;
+				position.x = needmovezombie.transform.position.x + Random.Range(-0.5f,0.5f);
+				needmovezombie.transform.position = position;
 				break;
 			}
 			zombie_spt.dropspeed = -0.75f;
@@ -777,8 +769,7 @@ public class spt_test_main : MonoBehaviour
 		}
 	}
 	public static   void  callsp (int sptype, Vector3 sppos, Vector3 spdir ){
-		var sptypeforswitch = sptype;
-		switch  (sptypeforswitch)
+		switch  (sptype)
 		{
 		case 1:
 			var randupdown1=UnityEngine.Random.Range(1, 3);
@@ -1306,80 +1297,79 @@ public class spt_test_main : MonoBehaviour
 		if (Data.soundEnable) 
 		{
 			GameObject soundplaying = null;
-			var soundtypeforswitch = soundtype;
-			switch (soundtypeforswitch)
+			switch (soundtype)
 			{
 			case 0:
-				soundplaying=(GameObject)snd_btn;
+				soundplaying=snd_btn;
 				break;
 			case 1:
-				soundplaying=(GameObject)snd_changewp;
+				soundplaying=snd_changewp;
 				break;
 			case 2:
-				soundplaying=(GameObject)snd_fire_handgun;
+				soundplaying=snd_fire_handgun;
 				break;
 			case 4:
-				soundplaying=(GameObject)snd_fire_m4;
+				soundplaying=snd_fire_m4;
 				break;
 			case 7:
-				soundplaying=(GameObject)snd_fire_shotgun;
+				soundplaying=snd_fire_shotgun;
 				break;
 			case 9:
-				soundplaying=(GameObject)snd_reloadstart;
+				soundplaying=snd_reloadstart;
 				break;
 			case 10:
-				soundplaying=(GameObject)snd_reloadfin;
+				soundplaying=snd_reloadfin;
 				break;
 			case 11:
-				soundplaying=(GameObject)snd_shelldrop;
+				soundplaying=snd_shelldrop;
 				break;
 			case 12:
-				soundplaying=(GameObject)snd_chainsaw;
+				soundplaying=snd_chainsaw;
 				break;
 			case 13:
-				soundplaying=(GameObject)snd_explo;
+				soundplaying=snd_explo;
 				break;
 			case 14:
-				soundplaying=(GameObject)snd_fezombiedead1;
+				soundplaying=snd_fezombiedead1;
 				break;
 			case 15:
-				soundplaying=(GameObject)snd_fezombiedead2;
+				soundplaying=snd_fezombiedead2;
 				break;
 			case 16:
-				soundplaying=(GameObject)snd_mazombiedead1;
+				soundplaying=snd_mazombiedead1;
 				break;
 			case 17:
-				soundplaying=(GameObject)snd_mazombiedead2;
+				soundplaying=snd_mazombiedead2;
 				break;
 			case 18:
-				soundplaying=(GameObject)snd_mazombiedead3;
+				soundplaying=snd_mazombiedead3;
 				break;
 			case 19:
-				soundplaying=(GameObject)snd_headshot;
+				soundplaying=snd_headshot;
 				break;
 			case 20:
-				soundplaying=(GameObject)snd_fire_uzi;
+				soundplaying=snd_fire_uzi;
 				break;
 			case 21:
-				soundplaying=(GameObject)snd_push;
+				soundplaying=snd_push;
 				break;
 			case 22:
-				soundplaying=(GameObject)snd_victory;
+				soundplaying=snd_victory;
 				break;
 			case 23:
-				soundplaying=(GameObject)snd_lose;
+				soundplaying=snd_lose;
 				break;
 			case 24:
-				soundplaying=(GameObject)snd_ding;
+				soundplaying=snd_ding;
 				break;
 			case 25:
-				soundplaying=(GameObject)snd_pa;
+				soundplaying=snd_pa;
 				break;
 			case 26:
-				soundplaying=(GameObject)snd_door;
+				soundplaying=snd_door;
 				break;
 			case 27:
-				soundplaying=(GameObject)snd_doorcrush;
+				soundplaying=snd_doorcrush;
 				break;
 			}
 			soundplaying.transform.position = soundpos;
@@ -1500,20 +1490,20 @@ public class spt_test_main : MonoBehaviour
 	}
 	public void  ShowIntro (int intronum ){
 		if (Data.showInfo) {
-			GameObject path = null;
-			path = (GameObject)Resources.Load ("Prefabs/intros/intro" + intronum, typeof(GameObject));
-			path = (GameObject) Instantiate (path);
+			GameObject intro = null;
+			intro = (GameObject)Resources.Load ("Prefabs/intros/intro" + intronum, typeof(GameObject));
+			intro = (GameObject) Instantiate (intro);
 			interyourface_spt.temptimescale=Time.timeScale;
 			interyourface_spt.introscreen=true;
 			Time.timeScale=0;
-			curgameinfo_spt = (spt_gameinfo)path.GetComponent (typeof(spt_gameinfo));
+			curgameinfo_spt = (spt_gameinfo)intro.GetComponent (typeof(spt_gameinfo));
 			curgameinfo_spt.display ();
 		}
 	}
 	public void  spwave (int spwavenum ){
-		GameObject path = null;
-		path = (GameObject)Resources.Load ("Prefabs/spwave/spwave" + spwavenum, typeof(GameObject));
-		path = (GameObject) Instantiate (path);
+		GameObject spwaveobj = null;
+		spwaveobj = (GameObject)Resources.Load ("Prefabs/spwave/spwave" + spwavenum, typeof(GameObject));
+		spwaveobj = (GameObject) Instantiate (spwaveobj);
 	}
 	public void  fuckintro (){
 		curgameinfo_spt.fuckoff();
